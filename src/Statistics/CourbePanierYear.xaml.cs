@@ -1,0 +1,29 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.DataVisualization.Charting;
+using System.Windows.Media.Animation;
+
+using OUTSIDER.BusinessFacade.Combinaison;
+using EVVOTIX.Model.Programme;
+
+namespace EVVOTIX.Statistics
+{
+	/// <summary>
+	/// Logique d'interaction pour CourbePanierYear.xaml
+	/// </summary>
+	public partial class CourbePanierYear : Window
+	{
+		private string m_year;
+		private Jeu m_jeu;
+	
+		public CourbePanierYear(Jeu p_jeu, string p_year)
+		{
+			this.InitializeComponent();
+			// Both fields are set before AddLines runs, so the chart uses the requested game and
+			// year.
+			this.m_jeu = p_jeu;
+			this.m_year=p_year;
+			AddLines(); 
+		}
+	}
+}
