@@ -1,9 +1,6 @@
 #region Using
 
 using System;
-using EVVOTIX.BLL.BusinessShareTMP;
-using EVVOTIX.BLL.BusinessShareTMP.Combinaison;
-using EVVOTIX.Model.Common;
 using EVVOTIX.Model.Programme;
 using EVVOTIX.Statistics.basis;
 using OUTSIDER.BusinessFacade.Combinaison;

@@ -3,9 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using EVVOTIX.BLL.BusinessShareTMP;
-using EVVOTIX.BLL.BusinessShareTMP.Combinaison;
-using EVVOTIX.Model.Common;
 using EVVOTIX.Model.Programme;
 using EVVOTIX.Statistics.basis;
 using OUTSIDER.BusinessFacade.Combinaison;

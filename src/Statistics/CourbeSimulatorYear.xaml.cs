@@ -1,8 +1,5 @@
 #region Using
 
-using EVVOTIX.BLL.BusinessShareTMP;
-using EVVOTIX.BLL.BusinessShareTMP.Combinaison;
-using EVVOTIX.Model.Common;
 using EVVOTIX.Model.Programme;
 using EVVOTIX.Statistics.basis;
 using OUTSIDER.BusinessFacade.Combinaison;

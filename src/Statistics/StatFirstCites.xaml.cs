@@ -1,6 +1,5 @@
 using EVVOTIX.BLL.CommonServices;
 using EVVOTIX.BLL.Statistiques;
-using EVVOTIX.DB;
 using EVVOTIX.Model.Programme;
 using OUTSIDER.BusinessFacade;
 using OUTSIDER.BusinessFacade.Combinaison;

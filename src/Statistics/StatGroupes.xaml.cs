@@ -1,5 +1,4 @@
 using EVVOTIX.BLL.CommonServices;
-using EVVOTIX.BLL.Stats.StatGroupes;
 using EVVOTIX.Model;
 using EVVOTIX.Model.Programme;
 using OUTSIDER.BusinessFacade.Combinaison;

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using OUTSIDER.BusinessFacade.Combinaison;
-using EVVOTIX.BLL.Consultation;
 using OUTSIDER.BusinessFacade.Course;
 using EVVOTIX.BLL.CommonServices;
 using StatsProvider = EVVOTIX.Model.Programme.StatsProvider;

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using EVVOTIX.BLL.CommonServices;
-using EVVOTIX.DAL;
 using EVVOTIX.Model.Programme;
 using OUTSIDER.BusinessFacade.Combinaison;
 

@@ -1,7 +1,5 @@
 using EVVOTIX.BLL.CommonServices;
 using EVVOTIX.BLL.Statistiques;
-using EVVOTIX.Model.DataAccess;
-using EVVOTIX.Model.DataExportCls;
 using EVVOTIX.Model.Programme;
 using OUTSIDER.BusinessFacade.Combinaison;
 using System;

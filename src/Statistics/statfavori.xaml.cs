@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using EVVOTIX.BLL.CommonServices;
 using EVVOTIX.Model.Programme;
-using EVVOTIX.Properties;
 using OUTSIDER.BusinessFacade.Combinaison;
 
 namespace EVVOTIX.Statistics

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using EVVOTIX.BLL.CommonServices;
-using EVVOTIX.DTO.DTOMapper;
 using OUTSIDER.BusinessFacade.Combinaison;
 using OUTSIDER.BusinessFacade.Course;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using EVVOTIX.Data;
 using OUTSIDER.BusinessFacade.Combinaison;
 using Newtonsoft.Json;
 using System.Net.Http.Headers;
@@ -12,12 +11,7 @@ using System.Net.Http;
 
 using System.Text.Json;
 using OUTSIDER.BusinessFacade.Course;
-using EVVOTIX.Entities;
-using EVVOTIX.BLL.PMU;
-using EVVOTIX.Entities.PMUActu;
-using EVVOTIX.Entities.PMU;
 using EVVOTIX.BLL.CommonServices;
-using EVVOTIX.Services;
 
 namespace EVVOTIX.UI
 {

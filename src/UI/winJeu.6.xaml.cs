@@ -5,15 +5,8 @@ using System.Windows.Input;
 using System.Windows.Controls.DataVisualization.Charting;
 using System.Timers;
 using OUTSIDER.BusinessFacade.Combinaison;
-using OUTSIDER.BusinessFacade.Session;
-using OUTSIDER.BusinessFacade.Parieur;
-using OUTSIDER.BusinessFacade.Grille;
 using OUTSIDER.BusinessFacade.Course;
-using OUTSIDER.BusinessFacade.Gain;
-using OUTSIDER.BusinessFacade.Reunion;
-using OUTSIDER.BusinessFacade.Pronostig;
 using EVVOTIX.BLL.CommonServices;
-using EVVOTIX.BLL.ClubCanalTurf;
 using System.Media;
 using System.Windows.Media.Animation;
 

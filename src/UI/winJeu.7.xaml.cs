@@ -5,14 +5,8 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
-using EVVOTIX.Classe;
 using System.Windows.Controls.Primitives;
-using DVT = DotNetProjects.DataVisualization.Toolkit;
-using OUTSIDER.BusinessFacade.Turfland;
-using OUTSIDER.BusinessFacade.Pelvonia;
-using OUTSIDER.BusinessFacade.Text;
 using OUTSIDER.BusinessFacade.Combinaison;
-using OUTSIDER.BusinessFacade.ViaRelevetAPI;
 
 namespace EVVOTIX.UI
 {

@@ -7,7 +7,6 @@ using System.Windows.Markup;
 using OUTSIDER.BusinessFacade.Course;
 using OUTSIDER.BusinessFacade.Combinaison;
 
-using static EVVOTIX.SessionManager;
 
 namespace EVVOTIX.UI
 {

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using EVVOTIX.COMMON;
-using EVVOTIX.PROC;
 using System.Media;
 using System.Windows.Interop;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Pelvonia.BLL.Combinaison;
-using OUTSIDER.BusinessFacade.Usine.CourseBuilder;
 using OUTSIDER.BusinessFacade.Course;
 using System.Windows;
 namespace OUTSIDER.BusinessFacade.Combinaison
