@@ -24,7 +24,7 @@ namespace EVVOTIX.BLL.CommonServices
     public static class BigService
     {
         /// <summary>
-        /// Process-wide list; nothing in this class fills or clears it.
+        /// Process-wide list of the reduced fields; ReduireChamp fills it.
         /// </summary>
         public static List<KeyValuePair<byte, KeyValuePair<byte, List<byte>>>> DicoReduit = new List<KeyValuePair<byte, KeyValuePair<byte, List<byte>>>>();
 
@@ -348,6 +348,41 @@ namespace EVVOTIX.BLL.CommonServices
         }
         #endregion
 
+        #region Champ réduit
+        /// <summary>
+        /// Regroupe les combinaisons restantes ("2  5  7    ") en champs réduits
+        /// ("2  5  **  7  9    ") : deux chevaux de base et leurs compléments, quand les
+        /// combinaisons de même base couvrent toutes les façons de prendre les places restantes
+        /// parmi ces compléments. Les autres combinaisons suivent, inchangées. DicoReduit reçoit
+        /// chaque champ (base 1, (base 2, compléments)). Une liste déjà réduite est rendue telle
+        /// quelle.
+        /// </summary>
+        public static List<string> ReduireChamp(List<string> p_items, Jeu p_pari)
+        {
+            if (p_items[0].Contains("**")) return p_items;
+            int p_places = (p_pari == Jeu.TIERCE ? 3 : p_pari == Jeu.QUARTE ? 4 : 5) - 2;
+            List<string> p_reduits = new List<string>();
+            List<string> p_autres = new List<string>();
+            DicoReduit.Clear();
+            foreach (var p_groupe in p_items.Select(ConvertCombiToByte).GroupBy(p => p[0] * 256 + p[1]))
+            {
+                List<byte> p_compl = p_groupe.SelectMany(p => p.Skip(2)).Distinct().OrderBy(p => p).ToList();
+                // Nombre de façons de prendre p_places chevaux parmi les compléments.
+                long p_couvert = 1;
+                for (int i = 0; i < p_places; i++) p_couvert = p_couvert * (p_compl.Count - i) / (i + 1);
+                byte[] p_base = p_groupe.First();
+                if (p_groupe.Count() > 1 && p_groupe.Count() == p_couvert)
+                {
+                    DicoReduit.Add(new KeyValuePair<byte, KeyValuePair<byte, List<byte>>>(p_base[0], new KeyValuePair<byte, List<byte>>(p_base[1], p_compl)));
+                    p_reduits.Add(p_base[0] + "  " + p_base[1] + "  **  " + string.Join("  ", p_compl) + "    ");
+                }
+                else
+                    p_autres.AddRange(p_groupe.Select(p => string.Join("  ", p) + "    "));
+            }
+            return p_reduits.Concat(p_autres).ToList();
+        }
+        #endregion
+
         #region Conversion DateString => IdJourCourse
         /// <summary>
         /// Convertir les dates de DateTimePicker en IDCourse
@@ -439,7 +474,7 @@ namespace EVVOTIX.BLL.CommonServices
         /// Pour tous les jeux
         /// </summary>
         /// <param name="p_img"></param>
-        public static void DisableImage(Image p_img)
+        public static void DisableImage(this Image p_img)
         {
             string p_Path = string.Empty;
             p_Path = Convert.ToString(p_img.Source).Replace("b.png", "g.png");
@@ -449,7 +484,7 @@ namespace EVVOTIX.BLL.CommonServices
         /// Pour tous les jeux
         /// </summary>
         /// <param name="p_img"></param>
-        public static void EnableImage(Image p_img)
+        public static void EnableImage(this Image p_img)
         {
             string p_Path = string.Empty;
             p_Path = Convert.ToString(p_img.Source).Replace("g.png", "b.png");
@@ -459,7 +494,7 @@ namespace EVVOTIX.BLL.CommonServices
         #endregion
 
         #region Zone de Texte Blanche
-        public static void ToWhiteTextZone ( TextBox p_Text)
+        public static void ToWhiteTextZone (this TextBox p_Text)
         {
             p_Text.Background = new SolidColorBrush(Color.FromRgb(255, 255, 255));
             p_Text.Foreground = new SolidColorBrush(Color.FromRgb(139, 69, 19));
