@@ -176,13 +176,13 @@ namespace EVVOTIX.UI
             // Convert.ToByte("") would throw instead of returning a count.
             if (txtVision.IsVisible == true && txtVision.Text != "")
             {
-                // The rank limit depends on the bet type: 3 for simple gagnant placé, 4 for
+                // The rank limit depends on the bet type: 3 for tiercé, 4 for
                 // quarté, 5 for quinté, and 3 for any other bet. For example, under QUARTE "4"
                 // passes and "5" counts as bad, and "0" always passes. Convert.ToByte throws
                 // FormatException for text that isn't digits and OverflowException for values
                 // outside 0..255, so that text raises an exception out of this method instead of
                 // being counted.
-                if (Convert.ToByte(txtVision.Text) > (CourseManager.Pari == Jeu.PARI_SIMPLE_GAGNANT_PLACE ? 3 : CourseManager.Pari == Jeu.QUARTE ? 4 : CourseManager.Pari == Jeu.QUINTE ? 5 : 3))
+                if (Convert.ToByte(txtVision.Text) > (CourseManager.Pari == Jeu.TIERCE ? 3 : CourseManager.Pari == Jeu.QUARTE ? 4 : CourseManager.Pari == Jeu.QUINTE ? 5 : 3))
                 {
                     nbBadText++;
                 }
@@ -193,7 +193,7 @@ namespace EVVOTIX.UI
             // adds at most 2 over-limit counts.
             if (txtVisionEt.IsVisible == true && txtVisionEt.Text != "")
             {
-                if (Convert.ToByte(txtVisionEt.Text) > (CourseManager.Pari == Jeu.PARI_SIMPLE_GAGNANT_PLACE ? 3 : CourseManager.Pari == Jeu.QUARTE ? 4 : CourseManager.Pari == Jeu.QUINTE ? 5 : 3))
+                if (Convert.ToByte(txtVisionEt.Text) > (CourseManager.Pari == Jeu.TIERCE ? 3 : CourseManager.Pari == Jeu.QUARTE ? 4 : CourseManager.Pari == Jeu.QUINTE ? 5 : 3))
                 {
                     nbBadText++;
                 }

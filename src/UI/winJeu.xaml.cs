@@ -35,7 +35,7 @@ namespace EVVOTIX.UI
         int minSliderVal;
 
         //Mes propositions
-        List<byte> listout, listpro1, listpro2, listpro3, listpro4, listpro5, listpro6, listpro7, listpro8, listpro9, listpro10;
+        List<byte> listout = new List<byte>(), listpro1 = new List<byte>(), listpro2 = new List<byte>(), listpro3 = new List<byte>(), listpro4 = new List<byte>(), listpro5 = new List<byte>(), listpro6 = new List<byte>(), listpro7 = new List<byte>(), listpro8 = new List<byte>(), listpro9 = new List<byte>(), listpro10 = new List<byte>();
         byte[] lesciter;
         string Str0, Str1, Str2, Str3, Str4, Str5, Str6, Str7, Str8, Str9, Str10, Str11, Str12, Str13, Str14, Str15;
 
@@ -43,34 +43,33 @@ namespace EVVOTIX.UI
         //1-3: nombre de pronos perso activés, 4-255: choix des pronos perso
         byte m_nbrProno;
         /// <summary>
-        /// Slot 0 is kept spare so a 1-based prono number can index this array directly. Its length
-        /// follows pro_persoParam, so resizing that table resizes this one too.
+        /// One slot per personal forecast line (10), plus one spare slot.
         /// </summary>
-        byte[] m_paramProno = new byte[pro_persoParam.Length + 1];   //+1 car on n'utilise que les valeurs 1-10
+        byte[] m_paramProno = new byte[10 + 1];   //+1 car on n'utilise que les valeurs 1-10
         List<byte> listpress;
 
         //Fav'Toc
-        List<byte> listfav, listtoc, listtuyo;
+        List<byte> listfav = new List<byte>(), listtoc = new List<byte>(), listtuyo = new List<byte>();
 
         ////les combos
         private int[] m_groups;
         private int[] m_simuls;
         private Boolean isSeri0, isSeri2, isSeri3, isSeri4, isSeri5;
         //sélection de groupe, de simul dans les options
-        private bool[] m_choixGroupe;
-        private bool[] m_choixSimul;
+        private bool[] m_choixGroupe = new bool[7];
+        private bool[] m_choixSimul = new bool[5];
 
         //Concernant le mode bordero
         //dimension du tableau de cote
         private const byte maxCol = 12;
         /// <summary>
-        /// Both grids below are maxCol by maxLig, so indices run 0-11 by column and 0-9 by row.
+        /// Both grids below are maxLig rows by maxCol columns, indexed [row 0-9, column 0-11].
         /// Changing either constant resizes both odds grids at once.
         /// </summary>
         private const byte maxLig = 10;
         //pour la partie "bordero"
-        private byte[,] tabloXProno = new byte[maxCol, maxLig];
+        private byte[,] tabloXProno = new byte[maxLig, maxCol];
         //tableau des cotes dans le choix des favoris
-        private byte[,] tabloXFavToc = new byte[maxCol, maxLig];
+        private byte[,] tabloXFavToc = new byte[maxLig, maxCol];
     }
 }
