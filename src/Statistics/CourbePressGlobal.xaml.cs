@@ -57,10 +57,10 @@ namespace EVVOTIX.Statistics
             courbe14 = c14;
             courbe15 = c15;
 
-            // The score a curve must equal on a day to count as a finish: 3 for CASH, 4 for
+            // The score a curve must equal on a day to count as a finish: 3 for TIERCE, 4 for
             // QUARTE, 5 for any other bet type. It must be set before AfficheAllCourbe, which runs
             // the count.
-            if (p_jeu == Jeu.CASH)
+            if (p_jeu == Jeu.TIERCE)
                 mustbe = 3;
             else if (p_jeu == Jeu.QUARTE)
                 mustbe = 4;
