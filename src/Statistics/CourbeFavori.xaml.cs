@@ -82,7 +82,7 @@ namespace EVVOTIX.Statistics
         private void AddChart()
         {
             DessineGridVide();
-            myLineChart.Title += m_tqk;
+            myLineChart.Title = m_tqk;
 
             // With no year selected, only the flat empty grid is drawn.
             if (this.lstYear.SelectedValue != null)
