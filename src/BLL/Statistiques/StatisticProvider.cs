@@ -110,24 +110,24 @@ namespace EVVOTIX.BLL.Statistiques
         /// <returns></returns>
         public static int CombienFavTocInArrivee (Jeu p_jeu,string[] p_favtoc,string[] p_arriv)
         {
-            // Only p_favtoc[0..3] are searched, so it needs at least four entries. Each finishing
-            // place adds at most 1. A number repeated in p_arriv is counted once per place it
+            // Every entry of p_favtoc is searched, the four favourites or the five outsiders. Each
+            // finishing place adds at most 1. A number repeated in p_arriv is counted once per place it
             // fills.
             byte vtotal = 0;
             if (p_jeu == Jeu.TIERCE || p_jeu==Jeu.AUTRES)
             {
                 // 1er Rang Tierce
-                for (int i = 0; i < 4; i++)
+                for (int i = 0; i < p_favtoc.Length; i++)
                 {
                     if (p_arriv[0] == p_favtoc[i]) {vtotal++; break;}
                 }
                 // 2ème Rang
-                for (int i = 0; i < 4; i++)
+                for (int i = 0; i < p_favtoc.Length; i++)
                 {
                     if (p_arriv[1] == p_favtoc[i]) {vtotal++;break;}
                 }
                 // 3ème Rang
-                for (int i = 0; i < 4; i++)
+                for (int i = 0; i < p_favtoc.Length; i++)
                 {
                     if (p_arriv[2] == p_favtoc[i]) {vtotal++;break;}
                 }
@@ -135,22 +135,22 @@ namespace EVVOTIX.BLL.Statistiques
             if (p_jeu == Jeu.QUARTE)
             {
                 // 1er Rang Tierce
-                for (int i = 0; i < 4; i++)
+                for (int i = 0; i < p_favtoc.Length; i++)
                 {
                     if (p_arriv[0] == p_favtoc[i]) { vtotal++; break; }
                 }
                 // 2ème Rang
-                for (int i = 0; i < 4; i++)
+                for (int i = 0; i < p_favtoc.Length; i++)
                 {
                     if (p_arriv[1] == p_favtoc[i]) { vtotal++; break; }
                 }
                 // 3ème Rang
-                for (int i = 0; i < 4; i++)
+                for (int i = 0; i < p_favtoc.Length; i++)
                 {
                     if (p_arriv[2] == p_favtoc[i]) { vtotal++; break; }
                 }
                 // 4ème Rang
-                for (int i = 0; i < 4; i++)
+                for (int i = 0; i < p_favtoc.Length; i++)
                 {
                     if (p_arriv[3] == p_favtoc[i]) { vtotal++; break; }
                 }
@@ -158,27 +158,27 @@ namespace EVVOTIX.BLL.Statistiques
             if (p_jeu == Jeu.QUINTE)
             {
                 // 1er Rang Tierce
-                for (int i = 0; i < 4; i++)
+                for (int i = 0; i < p_favtoc.Length; i++)
                 {
                     if (p_arriv[0] == p_favtoc[i]) { vtotal++; break; }
                 }
                 // 2ème Rang
-                for (int i = 0; i < 4; i++)
+                for (int i = 0; i < p_favtoc.Length; i++)
                 {
                     if (p_arriv[1] == p_favtoc[i]) { vtotal++; break; }
                 }
                 // 3ème Rang
-                for (int i = 0; i < 4; i++)
+                for (int i = 0; i < p_favtoc.Length; i++)
                 {
                     if (p_arriv[2] == p_favtoc[i]) { vtotal++; break; }
                 }
                 // 4ème Rang
-                for (int i = 0; i < 4; i++)
+                for (int i = 0; i < p_favtoc.Length; i++)
                 {
                     if (p_arriv[3] == p_favtoc[i]) { vtotal++; break; }
                 }
                 // 5ème Rang
-                for (int i = 0; i < 4; i++)
+                for (int i = 0; i < p_favtoc.Length; i++)
                 {
                     if (p_arriv[4] == p_favtoc[i]) { vtotal++; break; }
                 }
