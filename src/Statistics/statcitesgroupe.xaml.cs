@@ -10,14 +10,14 @@ namespace EVVOTIX.Statistics
     /// <summary>
     /// Logique d'interaction pour StatCitesGroupe.xaml
     /// </summary>
-    public partial class StatCitesGroupe
+    public partial class StatCites
     {
 
         Jeu m_jeu;
         string m_arriv;
         int[,] tabprociter = new int[17, 6];
 
-        public StatCitesGroupe()
+        public StatCites()
         {
             InitializeComponent();
             // Setting these selections raises SelectionChanged, which only clears the grid. No
