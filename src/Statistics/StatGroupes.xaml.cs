@@ -74,6 +74,21 @@ namespace EVVOTIX.Statistics
 
 
         /// <summary>
+        /// Share of the month's races in each group, then the counts below the chart.
+        /// </summary>
+        private void LoadBarChartDataMonth()
+        {
+            ((ColumnSeries)groupesChart.Series[0]).ItemsSource = StatsProvider.GetStatGroupesBarre(m_jeu, m_mois, m_year);
+            AfficheStatSortie(m_jeu, "MONTH");
+        }
+
+        private void LoadBarChartDataYear()
+        {
+            ((ColumnSeries)groupesChart.Series[0]).ItemsSource = StatsProvider.GetStatGroupesBarre(m_jeu, m_year);
+            AfficheStatSortie(m_jeu, "YEAR");
+        }
+
+        /// <summary>
         /// p_periode "MONTH" uses the month overload, and any other value uses the year one. Stats
         /// must hold at least 7 entries: indices 0..6 feed groups 1..7.
         /// </summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.DataVisualization.Charting;
 using System.Windows.Input;
 using OUTSIDER.BusinessFacade.Course;
 using EVVOTIX.BLL.CommonServices;
@@ -69,6 +70,21 @@ namespace EVVOTIX.Statistics
 				lblMois.Content = m_moisLetter;
 				LoadBarChartDataMonth();
 			}
+		}
+
+		/// <summary>
+		/// Share of the month's races in each basket, then the counts below the chart.
+		/// </summary>
+		private void LoadBarChartDataMonth()
+		{
+			((ColumnSeries)paniersChart.Series[0]).ItemsSource = StatsProvider.GetStatPaniersBarre(m_jeu, m_mois, m_year);
+			AfficheStatSortie(m_jeu, "MONTH");
+		}
+
+		private void LoadBarChartDataYear()
+		{
+			((ColumnSeries)paniersChart.Series[0]).ItemsSource = StatsProvider.GetStatPaniersBarre(m_jeu, m_year);
+			AfficheStatSortie(m_jeu, "YEAR");
 		}
 
 		private void AfficheStatSortie(Jeu p_jeu, string p_periode)

@@ -84,6 +84,21 @@ namespace EVVOTIX.Statistics
             }
         }
         /// <summary>
+        /// Part des courses du mois dans chaque tranche, puis les comptes du bas
+        /// </summary>
+        private void LoadBarChartDataMonth()
+        {
+            ((ColumnSeries)this.simulChart.Series[0]).ItemsSource = StatsProvider.GetStatSimulatorBarre(this.m_jeu, this.m_mois, this.m_year);
+            this.AfficheStatSortie(this.m_jeu, "MONTH");
+        }
+
+        private void LoadBarChartDataYear()
+        {
+            ((ColumnSeries)this.simulChart.Series[0]).ItemsSource = StatsProvider.GetStatSimulatorBarre(this.m_jeu, this.m_year);
+            this.AfficheStatSortie(this.m_jeu, "YEAR");
+        }
+
+        /// <summary>
         /// Affichage des infos pour le bas de stat
         /// </summary>
         private void AfficheStatSortie(Jeu p_jeu, string p_periode)

@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using EVVOTIX.Model.Programme;
+using OUTSIDER.BusinessFacade.Combinaison;
+using Xunit;
+
+namespace PELVONIA_V3.Tests
+{
+    /// <summary>
+    /// The numbers behind the statistics windows' bars and yearly curves, over races of February
+    /// and March 2023.
+    /// </summary>
+    public class StatisticsTests
+    {
+        private static readonly DateTime Feb3 = new DateTime(2023, 2, 3);
+        private static readonly DateTime Feb12 = new DateTime(2023, 2, 12);
+        private static readonly DateTime Mar1 = new DateTime(2023, 3, 1);
+
+        public StatisticsTests()
+        {
+            TestRaces.FreshDatabase();
+        }
+
+        private static Dictionary<string, double> Bars(List<KeyValuePair<string, double>> p_bars)
+        {
+            return p_bars.ToDictionary(p => p.Key, p => p.Value);
+        }
+
+        [Fact]
+        public void PaniersBarsAndYearCurve()
+        {
+            TestRaces.Record(Mar1, panierT: "P14");
+            TestRaces.Record(Feb12, panierT: "P20");
+            TestRaces.Record(Feb3, panierT: "P14");
+
+            Dictionary<string, double> mois = Bars(StatsProvider.GetStatPaniersBarre(Jeu.TIERCE, "2", "2023"));
+            Dictionary<string, double> annee = Bars(StatsProvider.GetStatPaniersBarre(Jeu.TIERCE, "2023"));
+
+            Assert.Equal(20, mois.Count);
+            Assert.Equal((50d, 50d, 0d), (mois["P14"], mois["P20"], mois["PXX"]));
+            Assert.Equal((66.67, 33.33, 100d), (annee["P14"], annee["P20"], annee.Values.Sum()));
+            Assert.Equal(new[] { new KeyValuePair<DateTime, double?>(Feb3, 140), new KeyValuePair<DateTime, double?>(Feb12, 200), new KeyValuePair<DateTime, double?>(Mar1, 140) },
+                         StatsProvider.GetStatPanierCourbeYear(Jeu.TIERCE, "2023"));
+        }
+
+        [Fact]
+        public void GroupesBarsAndYearCurve()
+        {
+            TestRaces.Record(Mar1, groupeT: "G2");
+            TestRaces.Record(Feb12, groupeT: "G7");
+            TestRaces.Record(Feb3, groupeT: "G2");
+
+            Dictionary<string, double> mois = Bars(StatsProvider.GetStatGroupesBarre(Jeu.TIERCE, "2", "2023"));
+            Dictionary<string, double> annee = Bars(StatsProvider.GetStatGroupesBarre(Jeu.TIERCE, "2023"));
+
+            Assert.Equal(new[] { "G1", "G2", "G3", "G4", "G5", "G6", "G7" }, mois.Keys);
+            Assert.Equal((0d, 50d, 50d), (mois["G1"], mois["G2"], mois["G7"]));
+            Assert.Equal((66.67, 33.33), (annee["G2"], annee["G7"]));
+            Assert.Equal(new double?[] { 20, 70, 20 }, StatsProvider.GetStatGroupeCourbeYear(Jeu.TIERCE, "2023").Select(p => p.Value));
+        }
+
+        [Fact]
+        public void SimulatorBarsAndYearCurve()
+        {
+            TestRaces.Record(Mar1, simulT: "S03");
+            TestRaces.Record(Feb12, simulT: "S90");
+            TestRaces.Record(Feb3, simulT: "S03");
+
+            Dictionary<string, double> mois = Bars(StatsProvider.GetStatSimulatorBarre(Jeu.TIERCE, "2", "2023"));
+            Dictionary<string, double> annee = Bars(StatsProvider.GetStatSimulatorBarre(Jeu.TIERCE, "2023"));
+
+            Assert.Equal(new[] { "S90", "S75", "S55", "S20", "S03" }, mois.Keys);
+            Assert.Equal((50d, 0d, 50d), (mois["S90"], mois["S55"], mois["S03"]));
+            Assert.Equal((33.33, 66.67), (annee["S90"], annee["S03"]));
+            Assert.Equal(new double?[] { 10, 50, 10 }, StatsProvider.GetStatSimulCourbeYear(Jeu.TIERCE, "2023").Select(p => p.Value));
+        }
+
+        [Fact]
+        public void PeriodWithoutRaceGivesNoShareAndNoPoint()
+        {
+            TestRaces.Record(Feb3);
+
+            Assert.All(StatsProvider.GetStatPaniersBarre(Jeu.TIERCE, "3", "2023"), p => Assert.Equal(double.NaN, p.Value));
+            Assert.Empty(StatsProvider.GetStatPanierCourbeYear(Jeu.TIERCE, "2022"));
+        }
+    }
+}
