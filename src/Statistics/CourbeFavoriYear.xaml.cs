@@ -64,5 +64,16 @@ namespace EVVOTIX.Statistics
             lblCritere.Content = "Perfs citations du " + (m_rang + 1).ToString() + "° favori... sur " + m_year;
             AddChart();
         }
+
+        /// <summary>
+        /// Draws, race by race, the citations and the arrivals of the favourite of rank m_rang.
+        /// </summary>
+        private void AddChart()
+        {
+            List<KeyValuePair<DateTime, double>>[] favfavs = { m_favfav1, m_favfav2, m_favfav3, m_favfav4 };
+            List<KeyValuePair<DateTime, double>>[] favsArriv = { m_fav1Arriv, m_fav2Arriv, m_fav3Arriv, m_fav4Arriv };
+            ((LineSeries)tocardChart.Series[0]).ItemsSource = favfavs[m_rang];
+            ((LineSeries)tocardChart.Series[1]).ItemsSource = favsArriv[m_rang];
+        }
     }
 }

@@ -25,5 +25,13 @@ namespace EVVOTIX.Statistics
 			this.m_year=p_year;
 			AddLines(); 
 		}
+
+		/// <summary>
+		/// One point per race of the year: the basket of its arrival, P12 at 120 up to P30 at 300.
+		/// </summary>
+		private void AddLines()
+		{
+			((LineSeries)paniersChart.Series[0]).ItemsSource = StatsProvider.GetStatPanierCourbeYear(m_jeu, m_year);
+		}
 	}
 }

@@ -6,6 +6,7 @@ using OUTSIDER.BusinessFacade.Combinaison;
 using System.Windows;
 using System.Timers;
 using System.Windows.Controls;
+using System.Windows.Controls.DataVisualization.Charting;
 
 #endregion
 
@@ -20,14 +21,15 @@ namespace EVVOTIX.Statistics
         private Jeu m_jeu;
 
         /// <summary>
-        /// The bet type and year are only stored here. The year arrives as a string, taken from the
-        /// caller's year list.
+        /// The year arrives as a string, taken from the caller's year list. One point per race of
+        /// the year: the band of its arrival, S03 at 10 up to S90 at 50.
         /// </summary>
         public CourbeSimulatorYear(Jeu p_jeu, string p_year)
         {
             InitializeComponent();
             m_jeu = p_jeu;
             m_year = p_year;
+            ((LineSeries)tranchesChart.Series[0]).ItemsSource = StatsProvider.GetStatSimulCourbeYear(m_jeu, m_year);
         }
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using OUTSIDER.BusinessFacade.Combinaison;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.DataVisualization.Charting;
 
 namespace EVVOTIX.Statistics
 {
@@ -62,6 +63,17 @@ namespace EVVOTIX.Statistics
             m_rang = Convert.ToByte(((System.Windows.Controls.RadioButton)sender).Tag.ToString());
             lblCritere.Content = "Perfs citations du " + (m_rang + 1).ToString() + "° tocard... sur " + m_year;
             AddChart();
+        }
+
+        /// <summary>
+        /// Draws, race by race, the citations and the arrivals of the tocard of rank m_rang.
+        /// </summary>
+        void AddChart()
+        {
+            List<System.Collections.Generic.KeyValuePair<DateTime, double>>[] toctocs = { m_toctoc1, m_toctoc2, m_toctoc3, m_toctoc4, m_toctoc5 };
+            List<System.Collections.Generic.KeyValuePair<DateTime, double>>[] tocsArriv = { m_toc1Arriv, m_toc2Arriv, m_toc3Arriv, m_toc4Arriv, m_toc5Arriv };
+            ((LineSeries)tocardChart.Series[0]).ItemsSource = toctocs[m_rang];
+            ((LineSeries)tocardChart.Series[1]).ItemsSource = tocsArriv[m_rang];
         }
     }
 }
