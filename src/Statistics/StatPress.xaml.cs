@@ -298,6 +298,48 @@ namespace EVVOTIX.Statistics
             myListbarre.Add(new KeyValuePair<string, double>("Pr" + p_pronostiqueur.ToString(), Convert.ToDouble(String.Format("{0:0.00}", ((totFound / tot_courses) * 100)))));
         }
 
+        /// <summary>
+        /// One bar per tipster over the month, then the hit counts beside the chart.
+        /// </summary>
+        private void LoadBarChartDataMonth()
+        {
+            this.myListbarre = new List<KeyValuePair<string, double>>();
+            for (byte p = 1; p <= 15; p++)
+            { this.GetPerfsOnePronostiqueurOfMonths(this.m_jeu, p, this.m_mois, this.m_year); }
+            ((ColumnSeries)this.pressChart.Series[0]).ItemsSource = this.myListbarre;
+            this.AfficheStatSortie();
+        }
+
+        private void LoadBarChartDataYear()
+        {
+            this.myListbarre = new List<KeyValuePair<string, double>>();
+            for (byte p = 1; p <= 15; p++)
+            { this.GetPerfsOnePronostiqueurOfYear(this.m_jeu, p, this.m_year); }
+            ((ColumnSeries)this.pressChart.Series[0]).ItemsSource = this.myListbarre;
+            this.AfficheStatSortie();
+        }
+
+        /// <summary>
+        /// The year picked here is the one Loop_Click computes next.
+        /// </summary>
+        private void lstYear_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (this.lstYear.SelectedValue != null)
+            {
+                this.m_year = this.lstYear.SelectedValue.ToString();
+                this.lblYear.Content = this.m_year;
+            }
+        }
+
+        /// <summary>
+        /// The items run 4 to 8, so the constructor's index 4 gives 8 picks and draws the month.
+        /// </summary>
+        private void lstNbrProno_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            this.m_fenetreProno = this.lstNbrProno.SelectedIndex + 4;
+            this.Loop_Click(sender, null);
+        }
+
         private void VisuYearBarre_Click(object sender, MouseButtonEventArgs e)
         {
             // The label offers the other period. lblMois shows "Année" while the year view is
