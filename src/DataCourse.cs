@@ -2069,6 +2069,55 @@ public class DataCourse
     }
 
     /// <summary>
+    /// Odds against citations of the first p_ari finishers of the month's races (p_month 0: the
+    /// whole year). Key is the horse's citation points, Value its odds rounded to a whole number
+    /// and Size the number of finishers with that pair. Races without an arrival add nothing.
+    /// </summary>
+    public static List<BubblePlot> GetCotesWithCitesTQK(byte p_ari, int p_month, int p_year)
+    {
+        List<BubblePlot> p_list = new List<BubblePlot>();
+        List<int> p_ids = new List<int>();
+        OleDbConnection cnn = new OleDbConnection();
+        cnn = DbAccess.getConnection();
+
+        cnn.Open();
+
+        OleDbCommand cmd = p_month == 0
+            ? CreateCommand("SELECT Id FROM Courses where year(dateCourse) = ?", cnn, p_year.ToString())
+            : CreateCommand("SELECT Id FROM Courses where month(dateCourse) = ? and year(dateCourse) = ?", cnn, p_month.ToString(), p_year.ToString());
+        OleDbDataReader rdr = cmd.ExecuteReader();
+        while (rdr.Read())
+        {
+            p_ids.Add(Convert.ToInt32(rdr[0]));
+        }
+        rdr.Close();
+
+        cnn.Close();
+
+        foreach (int p_id in p_ids)
+        {
+            string[] arrivee = Data_GetArrivee(p_id);
+            string[] cotes = GetIndices(p_id);
+            string[] cites = GetCitations(p_id);
+            for (int i = 0; i < p_ari && arrivee[i] != null; i++)
+            {
+                int cheval = Convert.ToInt32(arrivee[i]);
+                int cite = Convert.ToInt32(cites[cheval - 1]);
+                int cote = Convert.ToInt32(Convert.ToDouble(cotes[cheval - 1]));
+                BubblePlot p_buble = p_list.Find(b => b.Key == cite && b.Value == cote);
+                if (p_buble == null)
+                {
+                    p_buble = new BubblePlot { Key = cite, Value = cote };
+                    p_list.Add(p_buble);
+                }
+                p_buble.Size++;
+            }
+        }
+
+        return p_list;
+    }
+
+    /// <summary>
     /// p_Jeu holds a game letter, a three-character category, then an optional month and year.
     /// "TP15" or "TP150" covers all races, "TP153yyyy" (length 9) means month 3 and "TP1511yyyy"
     /// means month 11. At least four characters are needed. Stats[0..6] count groups G1–G7 among

@@ -8,8 +8,8 @@ using Xunit;
 namespace PELVONIA_V3.Tests
 {
     /// <summary>
-    /// The numbers behind the statistics windows' bars and yearly curves, over races of February
-    /// and March 2023.
+    /// The numbers behind the statistics windows' bars, yearly curves and odds/citations bubbles,
+    /// over races of February and March 2023.
     /// </summary>
     public class StatisticsTests
     {
@@ -83,6 +83,22 @@ namespace PELVONIA_V3.Tests
 
             Assert.All(StatsProvider.GetStatPaniersBarre(Jeu.TIERCE, "3", "2023"), p => Assert.Equal(double.NaN, p.Value));
             Assert.Empty(StatsProvider.GetStatPanierCourbeYear(Jeu.TIERCE, "2022"));
+            Assert.Empty(DataCourse.GetCotesWithCitesTQK(3, 3, 2023));
+        }
+
+        [Fact]
+        public void OddsAgainstCitationsOfTheFirstFinishers()
+        {
+            // Horse n has odds n + 0.5 and 20 - n citation points.
+            TestRaces.Record(Feb3, "4 9 1 12 6");
+            TestRaces.Record(Feb12, "4 9 2 12 6");
+            TestRaces.Record(new DateTime(2023, 2, 20));
+            TestRaces.Record(Mar1, "4 1 9 12 6");
+
+            Assert.Equal(new[] { (16, 4, 2), (11, 10, 2), (19, 2, 1), (18, 2, 1) },
+                         DataCourse.GetCotesWithCitesTQK(3, 2, 2023).Select(b => (b.Key, b.Value, b.Size)));
+            Assert.Equal(new[] { (16, 4, 3), (11, 10, 3), (19, 2, 2), (18, 2, 1) },
+                         DataCourse.GetCotesWithCitesTQK(3, 0, 2023).Select(b => (b.Key, b.Value, b.Size)));
         }
     }
 }

@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using Microsoft.Win32;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.DataVisualization.Charting;
 using System.Windows.Input;
 using EVVOTIX.BLL.CommonServices;
+using EVVOTIX.Statistics.basis;
 
 namespace EVVOTIX.Statistics
 {
@@ -35,6 +37,24 @@ namespace EVVOTIX.Statistics
             lstYear.Items.Add(DateTime.Now.Year - 2);
             lstYear.Items.Add(DateTime.Now.Year - 3);
             lstYear.Items.Add(DateTime.Now.Year - 4);
+        }
+        /// <summary>
+        /// Clears the previous period's bubbles; StatScatter draws them again.
+        /// </summary>
+        private void RefreshStat()
+        {
+            ((BubbleSeries)mcChart.Series[0]).ItemsSource = null;
+            lblError.Content = "";
+        }
+        /// <summary>
+        /// Odds against citations of the first m_ari finishers of the month, or of the year in the
+        /// year view.
+        /// </summary>
+        private void StatScatter(string mois, string year)
+        {
+            List<BubblePlot> cotesCites = DataCourse.GetCotesWithCitesTQK(m_ari, basculePeriode == 'Y' ? 0 : Convert.ToInt32(mois), Convert.ToInt32(year));
+            ((BubbleSeries)mcChart.Series[0]).ItemsSource = cotesCites;
+            lblError.Content = cotesCites.Count == 0 ? "Aucune statistiques sur cette période !" : "";
         }
         private void lstMois_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
