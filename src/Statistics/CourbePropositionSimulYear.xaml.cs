@@ -1,6 +1,8 @@
 #region Using
 
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using EVVOTIX.Model.Programme;
 using EVVOTIX.Statistics.basis;
 using OUTSIDER.BusinessFacade.Combinaison;
@@ -8,6 +10,8 @@ using System.Windows;
 using System.Windows.Input;
 using System.Timers;
 using System.Windows.Controls;
+using System.Windows.Controls.DataVisualization.Charting;
+using Pelvonia.BLL.Combinaison;
 
 #endregion
 
@@ -70,5 +74,49 @@ namespace EVVOTIX.Statistics
             else
                 GoStatExpertK(Convert.ToInt32(m_year));
         }
+
+        #region calc
+
+        private void GoStatExpertT(int p_year)
+        {
+            GoStatExpert(p_year, Jeu.TIERCE, PronosPress.CreateCombiJeuTForPropo, DataCourse.Data_GetOneSimulT, IncrementProgress1);
+        }
+
+        private void GoStatExpertQ(int p_year)
+        {
+            GoStatExpert(p_year, Jeu.QUARTE, PronosPress.CreateCombiJeuQForPropo, DataCourse.Data_GetOneSimulQ, IncrementProgress2);
+        }
+
+        private void GoStatExpertK(int p_year)
+        {
+            GoStatExpert(p_year, Jeu.QUINTE, PronosPress.CreateCombiJeuKForPropo, DataCourse.Data_GetOneSimulK, IncrementProgress3);
+        }
+
+        /// <summary>
+        /// A race is a hit when its simulator band is among the three bands, S90 first on a tie,
+        /// that rate the most combinations of the first tipster's eight picks, as CourbePropoSimul
+        /// counts them for a month.
+        /// </summary>
+        private void GoStatExpert(int p_year, Jeu p_jeu, Func<byte[], byte[,]> p_combis, Func<int, string> p_simulArrivee, Action p_increment)
+        {
+            string[] tranches = { "S90", "S75", "S55", "S20", "S03" };
+            ((LineSeries)ExpertChart.Series[0]).ItemsSource = CourbePropositionPanierYear.GetPerfsOfYear(p_year, (idcourse, prono1) =>
+            {
+                byte[,] combis = p_combis(prono1);
+                List<string> rangs = new List<string>();
+                for (int r = 0; r < combis.GetLength(0); r++)
+                {
+                    // Five slots whatever the bet; those past its horses stay 0.
+                    byte[] combi = new byte[5];
+                    for (int k = 0; k < combis.GetLength(1); k++)
+                        combi[k] = combis[r, k];
+                    rangs.Add(Simulator.CalculSimulCombi(p_jeu, idcourse, combi));
+                }
+                return tranches.OrderByDescending(t => rangs.Count(rang => rang == t)).Take(3).Contains(p_simulArrivee(idcourse));
+            }, Pbar, p_increment, out statos);
+            lblStat.Content = "Performance proposition Simulator : " + string.Format("{0:P}", statos);
+        }
+
+        #endregion
     }
 }
