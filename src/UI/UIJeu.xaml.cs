@@ -421,7 +421,7 @@ namespace EVVOTIX.UI
             // unhandled, so focus is free to move on.
             if (textbox.Text != null && textbox.Text.Trim() == string.Empty)
             {
-                SetPastillePlay(null, false, nameof(p_pastilleStr));
+                SetPastillePlay(null, false, p_pastilleStr);
                 BigService.ToWhiteTextZone(textbox);
                 BigService.DisableImage(p_img);
                 return;
