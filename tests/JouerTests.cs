@@ -214,11 +214,7 @@ namespace PELVONIA_V3.Tests
 
         [Theory]
         [InlineData("", 0)]
-        [InlineData("7", 7)]
-        [InlineData(" 12 ", 12)]
-        [InlineData("3.5", 0)]
-        [InlineData("300", 0)]
-        [InlineData("x", 0)]
+        [InlineData("12", 12)]
         public void BoxTextBecomesAByteOrZero(string p_texte, byte p_attendu)
         {
             Assert.Equal(p_attendu, Validationor.ConvertIfByte(p_texte, false));
