@@ -100,5 +100,15 @@ namespace PELVONIA_V3.Tests
             Assert.Equal(new[] { (16, 4, 3), (11, 10, 3), (19, 2, 2), (18, 2, 1) },
                          DataCourse.GetCotesWithCitesTQK(3, 0, 2023).Select(b => (b.Key, b.Value, b.Size)));
         }
+
+        [Fact]
+        public void SimulatorCostsARecordedRaceByItsOwnRunnersAndDecimalOdds()
+        {
+            // CourbePropoSimul: horses 14, 15 and 16 (the last runner) cost 14.5 x 8 + 15.5 x 8
+            // + 16.5 x 7 citations = 355.5, a tiercé S55.
+            TestRaces.Record(Feb3);
+
+            Assert.Equal("S55", Pelvonia.BLL.Combinaison.Simulator.CalculSimulCombi(Jeu.TIERCE, TestRaces.Id(Feb3), new byte[] { 14, 15, 16, 0, 0 }));
+        }
     }
 }

@@ -743,7 +743,7 @@ namespace EVVOTIX.Statistics
                 tbl1[6] = Convert.ToByte(allPronos[0, 6]);
                 tbl1[7] = Convert.ToByte(allPronos[0, 7]);
                 _up12
-                    = PronosPress.CreateCombiJeuQForPropo(tbl1);
+                    = PronosPress.CreateCombiJeuKForPropo(tbl1);
                 sTop1 = "";
                 // This is the number of 5-horse combinations of the 8 picks: 8*7*6*5*4/120 = 56.
                 // It is the count of rows read from _up12.

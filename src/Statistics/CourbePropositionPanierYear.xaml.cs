@@ -2,11 +2,11 @@
 
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using EVVOTIX.BLL.CommonServices;
 using EVVOTIX.Model.Programme;
 using EVVOTIX.Statistics.basis;
 using OUTSIDER.BusinessFacade.Combinaison;
+using Pelvonia.BLL.Combinaison;
 using System.Windows;
 using System.Windows.Input;
 using System.Timers;
@@ -82,73 +82,133 @@ namespace EVVOTIX.Statistics
 
         private void GoStatExpertT(int p_year)
         {
-            GoStatExpert(p_year, Panier.PropositionPanierT, DataCourse.Data_GetOnePanierT, IncrementProgress1);
+            GoStatExpert(p_year, Jeu.TIERCE);
         }
 
         private void GoStatExpertQ(int p_year)
         {
-            GoStatExpert(p_year, Panier.PropositionPanierQ, DataCourse.Data_GetOnePanierQ, IncrementProgress2);
+            GoStatExpert(p_year, Jeu.QUARTE);
         }
 
         private void GoStatExpertK(int p_year)
         {
-            GoStatExpert(p_year, Panier.PropositionPanierK, DataCourse.Data_GetOnePanierK, IncrementProgress3);
+            GoStatExpert(p_year, Jeu.QUINTE);
         }
 
         /// <summary>
-        /// A race is a hit when the basket of its arrival is among the baskets proposed, as winJeu
-        /// proposes them, from the first tipster's eight picks and the race's odds.
+        /// Counts each month of p_year as CourbePropoPanier counts its month: the races whose
+        /// arrival basket is proposed, over the month's race count, in %. statos is the share over
+        /// the year.
         /// </summary>
-        private void GoStatExpert(int p_year, Func<double[], byte[], string> p_proposition, Func<int, string> p_panierArrivee, Action p_increment)
+        private void GoStatExpert(int p_year, Jeu p_jeu)
         {
-            ((LineSeries)ExpertChart.Series[0]).ItemsSource = GetPerfsOfYear(p_year, (idcourse, prono1) =>
-                p_proposition(Array.ConvertAll<string, double>(DataCourse.GetIndices(idcourse), Convert.ToDouble), prono1).Split(' ').Contains(p_panierArrivee(idcourse)),
-                Pbar, p_increment, out statos);
+            List<KeyValuePair<string, double>> performances = new List<KeyValuePair<string, double>>();
+            double touches = 0;
+            string strArrivee;
+
+            Pbar.Value = 0;
+            Pbar.Maximum = 12;
+            for (int mois = 1; mois <= 12; mois++)
+            {
+                double touchesMois = 0;
+                for (int jour = 1; jour <= DateTime.DaysInMonth(p_year, mois); jour++)
+                {
+                    int idcourse = BigService.CreateIDCourse(new DateTime(p_year, mois, jour));
+                    m_partant = CoursesProvider.GetNbrPartant(idcourse);
+                    if (m_partant == 0)
+                        continue;
+                    string[,] pronos = DataCourse.GetAllPronosOneRaceInGrille(idcourse, out strArrivee);
+                    if (strArrivee != "" && IsPanierArriveePropose(GetCombisProno1(p_jeu, pronos), DataCourse.GetIndices(idcourse), BigService.ConvertArrivToByte(strArrivee)))
+                        touchesMois++;
+                }
+                int nbrCourseInMonth = CoursesProvider.GetNbrCourseInMonth(mois, p_year);
+                performances.Add(new KeyValuePair<string, double>(BigService.GetStringMonth(mois.ToString()), nbrCourseInMonth == 0 ? 0 : touchesMois / nbrCourseInMonth * 100));
+                touches += touchesMois;
+                Pbar.Dispatcher.Invoke(new Action(IncrementProgress1), DispatcherPriority.Background);
+            }
+            Pbar.Value = 0;
+            int nbrCourseInYear = CoursesProvider.GetNbrCourseInYear(p_year);
+            statos = nbrCourseInYear == 0 ? 0 : touches / nbrCourseInYear;
+            ((LineSeries)ExpertChart.Series[0]).ItemsSource = performances;
             lblStat.Content = "Performance proposition Panier : " + string.Format("{0:P}", statos);
         }
 
         /// <summary>
-        /// Walks the days of p_year (one race a day, as the course ids have it) and gives, month by
-        /// month, the share in % of the races p_touche finds a hit; p_statos is the share over the
-        /// year. p_touche gets the course id and the first tipster's eight picks. A day without
-        /// runners or arrival counts for nothing. Also used by CourbePropositionSimulYear.
+        /// The combinations of the game's horse count from the first tipster's eight picks (row 0
+        /// of p_pronos). Also used by CourbePropositionSimulYear.
         /// </summary>
-        internal static List<KeyValuePair<string, double>> GetPerfsOfYear(int p_year, Func<int, byte[], bool> p_touche, ProgressBar p_bar, Action p_increment, out double p_statos)
+        internal static byte[,] GetCombisProno1(Jeu p_jeu, string[,] p_pronos)
         {
-            List<KeyValuePair<string, double>> performances = new List<KeyValuePair<string, double>>();
-            double touches = 0;
-            double courses = 0;
-            string strArrivee;
+            byte[] prono1 = new byte[8];
+            for (int c = 0; c < 8; c++)
+                prono1[c] = Convert.ToByte(p_pronos[0, c]);
 
-            p_bar.Value = 0;
-            p_bar.Maximum = 12;
-            for (int mois = 1; mois <= 12; mois++)
+            if (p_jeu == Jeu.TIERCE)
+                return PronosPress.CreateCombiJeuTForPropo(prono1);
+            else if (p_jeu == Jeu.QUARTE)
+                return PronosPress.CreateCombiJeuQForPropo(prono1);
+            else
+                return PronosPress.CreateCombiJeuKForPropo(prono1);
+        }
+
+        /// <summary>
+        /// A hit as CourbePropoPanier counts it: the basket of the first finishers is among the six
+        /// baskets that the most combinations fall in, untransformed, PXX then P12 to P30 first on
+        /// equal counts. No hit when the arrival's first horse is 0.
+        /// </summary>
+        private static bool IsPanierArriveePropose(byte[,] p_combis, string[] p_indices, byte[] p_arrivee)
+        {
+            string[] paniers = new string[20];
+            byte[] postOrder = new byte[20];
+            int nbrChevaux = p_combis.GetLength(1);
+            double dblPost;
+
+            if (p_arrivee[0] == 0)
+                return false;
+
+            paniers[0] = "PXX";
+            for (int p = 1; p < 20; p++)
+                paniers[p] = "P" + (p + 11).ToString();
+            for (int j = 0; j < p_combis.GetLength(0); j++)
             {
-                double touchesMois = 0;
-                double coursesMois = 0;
-                for (int jour = 1; jour <= DateTime.DaysInMonth(p_year, mois); jour++)
+                dblPost = 0;
+                for (int k = 0; k < nbrChevaux; k++)
+                    dblPost += Convert.ToDouble(p_indices[p_combis[j, k] - 1]);
+                string panier = "P" + Math.Floor((100 - dblPost + 200) / 10 * 10 / 10).ToString();
+                for (int p = 0; p < 20; p++)
                 {
-                    int idcourse = BigService.CreateIDCourse(new DateTime(p_year, mois, jour));
-                    if (CoursesProvider.GetNbrPartant(idcourse) == 0)
-                        continue;
-                    string[,] pronos = DataCourse.GetAllPronosOneRaceInGrille(idcourse, out strArrivee);
-                    if (strArrivee == "")
-                        continue;
-                    byte[] prono1 = new byte[8];
-                    for (int c = 0; c < 8; c++)
-                        prono1[c] = Convert.ToByte(pronos[0, c]);
-                    coursesMois++;
-                    if (p_touche(idcourse, prono1))
-                        touchesMois++;
+                    if (paniers[p] == panier)
+                        postOrder[p]++;
                 }
-                performances.Add(new KeyValuePair<string, double>(BigService.GetStringMonth(mois.ToString()), coursesMois == 0 ? 0 : touchesMois / coursesMois * 100));
-                touches += touchesMois;
-                courses += coursesMois;
-                p_bar.Dispatcher.Invoke(p_increment, DispatcherPriority.Background);
             }
-            p_bar.Value = 0;
-            p_statos = courses == 0 ? 0 : touches / courses;
-            return performances;
+
+            dblPost = 0;
+            for (int k = 0; k < nbrChevaux; k++)
+                dblPost += Convert.ToDouble(p_indices[p_arrivee[k] - 1]);
+            return IsInTop(paniers, postOrder, 6, "P" + Math.Floor((100 - dblPost + 200) / 10 * 10 / 10).ToString());
+        }
+
+        /// <summary>
+        /// Tells whether p_valeur is one of the p_top keys of highest count, the earlier key first
+        /// on equal counts, as the month windows' stable descending sort takes them. Also used by
+        /// CourbePropositionSimulYear.
+        /// </summary>
+        internal static bool IsInTop(string[] p_cles, byte[] p_nbr, int p_top, string p_valeur)
+        {
+            bool[] pris = new bool[p_cles.Length];
+            for (int rang = 0; rang < p_top; rang++)
+            {
+                int meilleur = -1;
+                for (int c = 0; c < p_cles.Length; c++)
+                {
+                    if (!pris[c] && (meilleur == -1 || p_nbr[c] > p_nbr[meilleur]))
+                        meilleur = c;
+                }
+                pris[meilleur] = true;
+                if (p_cles[meilleur] == p_valeur)
+                    return true;
+            }
+            return false;
         }
 
         #endregion

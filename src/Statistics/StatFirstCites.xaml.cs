@@ -74,7 +74,7 @@ namespace EVVOTIX.Statistics
 
 		/// <summary>
 		/// Returns the numbers "1".."20" of the p_x most cited (UP) or least cited horses, in sort
-		/// order. p_tabcite needs at least 20 entries and p_x at most 10. Unused slots stay "0", so
+		/// order. p_tabcite holds horse n at index n, and p_x is at most 10. Unused slots stay "0", so
 		/// p_x=5 fills tab[0..4] and leaves tab[5..9] at "0".
 		/// </summary>
 		private string[] TriCitation(byte[] p_tabcite, byte p_x)
@@ -87,7 +87,7 @@ namespace EVVOTIX.Statistics
 
 			// remplissage du dico   num,valeur
 			dico = new Dictionary<string, double>();
-			for (byte i = 0; i < 20; i += 1) dico.Add((i + 1).ToString(), p_tabcite[i]);
+			for (byte i = 0; i < 20; i += 1) dico.Add((i + 1).ToString(), p_tabcite[i + 1]);
 
 			//tri du dic dans tab en fonction de la direction
 			int count = 0;

@@ -303,11 +303,13 @@ namespace EVVOTIX.Statistics
 			ytoctoc2 = new List<KeyValuePair<DateTime, double>>();
 			ytoctoc3 = new List<KeyValuePair<DateTime, double>>();
 			ytoctoc4 = new List<KeyValuePair<DateTime, double>>();
+			ytoctoc5 = new List<KeyValuePair<DateTime, double>>();
 
 			ytoc1Arriv = new List<KeyValuePair<DateTime, double>>();
 			ytoc2Arriv = new List<KeyValuePair<DateTime, double>>();
 			ytoc3Arriv = new List<KeyValuePair<DateTime, double>>();
 			ytoc4Arriv = new List<KeyValuePair<DateTime, double>>();
+			ytoc5Arriv = new List<KeyValuePair<DateTime, double>>();
 
 			Pbar.Value = 0;
 
@@ -401,11 +403,13 @@ namespace EVVOTIX.Statistics
 					ytoctoc2.Add(new KeyValuePair<DateTime, double>(resudate, Convert.ToByte(citations[Convert.ToInt32(tabtcard[1]) - 1])));
 					ytoctoc3.Add(new KeyValuePair<DateTime, double>(resudate, Convert.ToByte(citations[Convert.ToInt32(tabtcard[2]) - 1])));
 					ytoctoc4.Add(new KeyValuePair<DateTime, double>(resudate, Convert.ToByte(citations[Convert.ToInt32(tabtcard[3]) - 1])));
+					ytoctoc5.Add(new KeyValuePair<DateTime, double>(resudate, Convert.ToByte(citations[Convert.ToInt32(tabtcard[4]) - 1])));
 
 					ytoc1Arriv.Add(new KeyValuePair<DateTime, double>(resudate, (byte)win));
 					ytoc2Arriv.Add(new KeyValuePair<DateTime, double>(resudate, (byte)win1x1));
 					ytoc3Arriv.Add(new KeyValuePair<DateTime, double>(resudate, (byte)win1x2));
 					ytoc4Arriv.Add(new KeyValuePair<DateTime, double>(resudate, (byte)win1x3));
+					ytoc5Arriv.Add(new KeyValuePair<DateTime, double>(resudate, (byte)win1x4));
 
 					//Remise a ZERO
 					for(int a = 0; a < 20; a++)

@@ -59,15 +59,17 @@ namespace Pelvonia.BLL.Combinaison
 
    
         /// <summary>
-        /// Cost per runner from the indices and citations stored for race p_id.
+        /// Cost per runner from the indices and citations stored for race p_id, one entry for
+        /// each of its runners.
         /// </summary>
         private static double[] calculPropoCoutCheval(int p_id)
         {
             string[] indices = DataCourse.GetIndices(p_id);
             byte[] cites = DataCourse.GetCitationOfOneCource(p_id);
-            double[] result = new double[Race.Par];
-            for (int i = 0; i < Race.Par; i++)
-                result[i] = Convert.ToByte(indices[i]) * cites[i+1];
+            byte partant = EVVOTIX.Model.Programme.CoursesProvider.GetNbrPartant(p_id);
+            double[] result = new double[partant];
+            for (int i = 0; i < partant; i++)
+                result[i] = Convert.ToDouble(indices[i]) * cites[i+1];
 
             return result;
         }
@@ -95,19 +97,17 @@ namespace Pelvonia.BLL.Combinaison
 
             double[] valeurs = calculPropoCoutCheval(p_id);
 
-            // An empty cost array, which happens when Race.Par is zero, yields -1. That is below
-            // every lower bound, so it rates as S90.
+            // An empty cost array, which happens when the race has no runners, yields -1. That is
+            // below every lower bound, so it rates as S90.
             if (valeurs.Length!=0)
             {
 
-                // Here the combination values index the cost array directly, with no minus one, so
-                // each must be below Race.Par.
                 if (p_jeu == Jeu.TIERCE)
-                    return valeurs[c1] + valeurs[c2] +valeurs[c3];
+                    return valeurs[c1 - 1] + valeurs[c2 - 1] +valeurs[c3 - 1];
                 else if(p_jeu == Jeu.QUARTE)
-                    return valeurs[c1] + valeurs[c2] + valeurs[c3] + valeurs[c4];
+                    return valeurs[c1 - 1] + valeurs[c2 - 1] + valeurs[c3 - 1] + valeurs[c4 - 1];
                 else
-                    return valeurs[c1] + valeurs[c2] + valeurs[c3] + valeurs[c4] + valeurs[c5];
+                    return valeurs[c1 - 1] + valeurs[c2 - 1] + valeurs[c3 - 1] + valeurs[c4 - 1] + valeurs[c5 - 1];
             }
             else
             {
@@ -468,7 +468,7 @@ namespace Pelvonia.BLL.Combinaison
 
         /// <summary>
         /// Uses the same bands as the overload above, but with the data stored for race p_id.
-        /// Runner numbers index the cost array directly.
+        /// Runner numbers are 1-based.
         /// </summary>
         public static string CalculSimulCombi(Jeu p_jeu, int p_id, byte[] combi)
         {
