@@ -854,10 +854,8 @@ public class DataCourse
     }
 
     /// <summary>
-    /// Row i holds the race on day i of the month for tipster table p_pro, and row 0 is never
-    /// filled. Columns 0–7 are the picks, 8 the short date and 9 the arrival. Rows are sized from
-    /// the month's race count, so only days up to that count are queried. Days without a row stay
-    /// null.
+    /// Rows 1 upward hold the month's races in date order for tipster table p_pro, and row 0 is
+    /// never filled. Columns 0–7 are the picks, 8 the short date and 9 the arrival.
     /// </summary>
     public static string[,] Data_GetMonthPronosOfOnePress(int p_year, int p_mois, byte p_pro)
     {
@@ -872,26 +870,24 @@ public class DataCourse
 
         cnn.Open();
 
-        for (int i = 1; i < n_nbrCourse + 1; i++)
+        OleDbDataReader rdr = CreateCommand("select c1,c2,c3,c4,c5,c6,c7,c8,DateCourse,Arrivee from Req_Prono" + p_pro.ToString() + " where month(DateCourse) = ? and year(DateCourse) = ? Order by dateCourse", cnn, p_mois.ToString(), p_year.ToString()).ExecuteReader();
+        int i = 1;
+        while (rdr.Read())
         {
-            OleDbDataReader rdr = new OleDbCommand("select c1,c2,c3,c4,c5,c6,c7,c8,DateCourse,Arrivee from Req_Prono" + p_pro.ToString() + " where day(DateCourse) ='" + i.ToString() + "' and month(DateCourse) ='" + p_mois.ToString() + "' and year(DateCourse) = '" + p_year.ToString() + "'", cnn).ExecuteReader();
-            if (rdr.HasRows)
-            {
-                rdr.Read();
-                p_prono15[i, 0] = rdr[0].ToString();
-                p_prono15[i, 1] = rdr[1].ToString();
-                p_prono15[i, 2] = rdr[2].ToString();
-                p_prono15[i, 3] = rdr[3].ToString();
-                p_prono15[i, 4] = rdr[4].ToString();
-                p_prono15[i, 5] = rdr[5].ToString();
-                p_prono15[i, 6] = rdr[6].ToString();
-                p_prono15[i, 7] = rdr[7].ToString();
-                p_prono15[i, 8] = Convert.ToDateTime(rdr[8]).ToShortDateString();
-                p_prono15[i, 9] = rdr[9].ToString();
-            }
-
-            rdr.Close();
+            p_prono15[i, 0] = rdr[0].ToString();
+            p_prono15[i, 1] = rdr[1].ToString();
+            p_prono15[i, 2] = rdr[2].ToString();
+            p_prono15[i, 3] = rdr[3].ToString();
+            p_prono15[i, 4] = rdr[4].ToString();
+            p_prono15[i, 5] = rdr[5].ToString();
+            p_prono15[i, 6] = rdr[6].ToString();
+            p_prono15[i, 7] = rdr[7].ToString();
+            p_prono15[i, 8] = Convert.ToDateTime(rdr[8]).ToShortDateString();
+            p_prono15[i, 9] = rdr[9].ToString();
+            i++;
         }
+
+        rdr.Close();
         cnn.Close();
 
         return p_prono15;
@@ -2279,29 +2275,29 @@ public class DataCourse
     }
 
     /// <summary>
-    /// Row i holds day i of the month. Columns 0–3 are the favourites and 4–8 the outsiders from
-    /// RecupVOC; columns 9–13 are the five finishers. Row 0 is left empty.
+    /// Rows 1 to the race count hold the month's races in date order. Columns 0–3 are the
+    /// favourites and 4–8 the outsiders from RecupVOC; columns 9–13 are the five finishers. Row 0
+    /// is left empty.
     /// </summary>
     public static string[,] GetMonthFavorisAndTocards(int p_year, int p_mois,ProgressBar p_pbar)
     {
         int nbrCourse = CoursesProvider.GetNbrCourseInMonth(Convert.ToInt32(p_mois),Convert.ToInt32(p_year));
 
-        string[,] retourMatrice= new string[nbrCourse,14];
+        string[,] retourMatrice= new string[nbrCourse + 1,14];
 
         byte[] p_fav = new byte[9];
 
         p_pbar.Value = 0;
         p_pbar.Maximum = nbrCourse;
 
-        for (int i = 1; i < nbrCourse ; i++)
+        OleDbConnection cnn = DbAccess.getConnection();
+        cnn.Open();
+        OleDbDataReader rdr = CreateCommand("select Id from Courses where month(DateCourse) = ? and year(DateCourse) = ? Order by dateCourse", cnn, p_mois.ToString(), p_year.ToString()).ExecuteReader();
+        int i = 1;
+        while (rdr.Read())
         {
-
-            // Convert.ToDateTime parses "day/month/year" with the current culture, so this needs a
-            // day-first culture.
-            var dateCourse = Convert.ToDateTime(i.ToString() + "/" + p_mois.ToString() + "/" + p_year.ToString());
-            // The race Id is the day of the year followed by the year: day 45 gives "45" then the
-            // four year digits.
-            p_fav = RecupVOC(Convert.ToInt32(dateCourse.DayOfYear.ToString() + dateCourse.Year.ToString()));
+            int id = Convert.ToInt32(rdr["Id"]);
+            p_fav = RecupVOC(id);
 
             retourMatrice[i, 0] = p_fav[0].ToString();
             retourMatrice[i, 1] = p_fav[1].ToString();
@@ -2314,9 +2310,9 @@ public class DataCourse
             retourMatrice[i, 8] = p_fav[8].ToString();
 
 
-            var arrivee = Data_GetArrivee(i.ToString(), p_mois.ToString(), p_year.ToString());
+            var arrivee = Data_GetArrivee(id);
 
-            // Convert.ToByte of a null string is 0, so a day without an arrival shows "0" in
+            // Convert.ToByte of a null string is 0, so a race without an arrival shows "0" in
             // columns 9–13. An arrival with fewer than five parts throws IndexOutOfRangeException.
             retourMatrice[i, 9] = Convert.ToByte(arrivee[0]).ToString();
             retourMatrice[i, 10] =Convert.ToByte(arrivee[1]).ToString();
@@ -2328,35 +2324,37 @@ public class DataCourse
             {
                 p_pbar.Value = p_pbar.Value + 1;
             }, DispatcherPriority.Background);
-
+            i++;
         }
+        rdr.Close();
+        cnn.Close();
         p_pbar.Value = 0;
 
         return retourMatrice;
     }
 
     /// <summary>
-    /// In this yearly version, row i is race number i of the year, with Id i followed by the year
-    /// (12 gives "12yyyy"). Its date comes from CoursesProvider.
+    /// In this yearly version, rows 1 to the race count hold the year's races in date order.
     /// </summary>
     public static string[,] GetYearFavorisAndTocards(int p_year, ProgressBar p_pbar)
     {
         int nbrCourse = CoursesProvider.GetNbrCourseInYear(p_year);
 
-        string[,] retourMatrice = new string[nbrCourse, 14];
+        string[,] retourMatrice = new string[nbrCourse + 1, 14];
 
         byte[] p_fav = new byte[9];
         
         p_pbar.Value = 0;
         p_pbar.Maximum = nbrCourse;
         
-        for (int i = 1; i < nbrCourse; i++)
+        OleDbConnection cnn = DbAccess.getConnection();
+        cnn.Open();
+        OleDbDataReader rdr = CreateCommand("select Id from Courses where year(DateCourse) = ? Order by dateCourse", cnn, p_year.ToString()).ExecuteReader();
+        int i = 1;
+        while (rdr.Read())
         {
-            int id = Convert.ToInt32(i.ToString() + p_year.ToString());
-            DateTime dateCourse = CoursesProvider.GetDateCourseByID(id);
-            // The Id is rebuilt from the date's day of year, the same scheme the monthly version
-            // uses.
-            p_fav = RecupVOC(Convert.ToInt32(dateCourse.DayOfYear.ToString() + dateCourse.Year.ToString()));
+            int id = Convert.ToInt32(rdr["Id"]);
+            p_fav = RecupVOC(id);
 
             retourMatrice[i, 0] = p_fav[0].ToString();
             retourMatrice[i, 1] = p_fav[1].ToString();
@@ -2381,7 +2379,10 @@ public class DataCourse
             {
                 p_pbar.Value = p_pbar.Value + 1;
             }, DispatcherPriority.Background);
+            i++;
         }
+        rdr.Close();
+        cnn.Close();
         p_pbar.Value = 0;
 
         return retourMatrice;

@@ -33,12 +33,14 @@ namespace PELVONIA_V3.Tests
         [Fact]
         public void PressCurveCountsTheTipstersHorsesInTheArrival()
         {
-            // CourbePronoPress and StatPressGlobal: row = day, columns 0-7 the picks, 9 the arrival.
-            TestRaces.Record(new DateTime(2023, 3, 1), "4 9 1 12 6");
+            // CourbePronoPress and StatPressGlobal: rows 1 to n the month's races in date order,
+            // columns 0-7 the picks, 9 the arrival; a month of races on the 7th and the 15th.
+            TestRaces.Record(new DateTime(2023, 3, 7), "1 2 3 4 5");
+            TestRaces.Record(new DateTime(2023, 3, 15), "4 9 1 12 6");
 
             string[,] rows = DataCourse.Data_GetMonthPronosOfOnePress(2023, 3, 1);
-            string[] picks = Enumerable.Range(0, 8).Select(c => rows[1, c]).ToArray();
-            string[] arrivee = rows[1, 9].Split(' ');
+            string[] picks = Enumerable.Range(0, 8).Select(c => rows[2, c]).ToArray();
+            string[] arrivee = rows[2, 9].Split(' ');
 
             Assert.Equal(2, StatisticProvider.CombienChevauxTrouverForOneProno(Jeu.TIERCE, picks, arrivee, 8));
             Assert.Equal(3, StatisticProvider.CombienChevauxTrouverForOneProno(Jeu.QUINTE, picks, arrivee, 8));

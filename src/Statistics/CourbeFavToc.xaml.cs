@@ -261,9 +261,9 @@ namespace EVVOTIX.Statistics
             List<int> perfToc = new List<int>();
             int[] tabTmp = new int[4];
             int[] tabToc = new int[5]; 
-            // Rows 1 to nbrCourse - 1 are read; row 0 is never used. Columns 0-3 hold favourites,
+            // Rows 1 to nbrCourse are read; row 0 is never used. Columns 0-3 hold favourites,
             // 4-8 outsiders and 9-13 the arrival.
-            for (int i = 1; i < nbrCourse; i++)
+            for (int i = 1; i <= nbrCourse; i++)
             {
                 Favoris = new string[] { CoursesOfMonths[i, 0], CoursesOfMonths[i, 1], CoursesOfMonths[i, 2], CoursesOfMonths[i, 3] };
                 Tocards = new string[] { CoursesOfMonths[i, 4], CoursesOfMonths[i, 5], CoursesOfMonths[i, 6], CoursesOfMonths[i, 7], CoursesOfMonths[i, 8] };

@@ -261,7 +261,7 @@ namespace EVVOTIX.Statistics
             arrivFavTocs = DataCourse.GetYearFavorisAndTocards(Convert.ToInt32(p_year), Pbar);
 
             // place sur la case 1 de l'array car 0 = pas de données.
-            for (int i = 1; i < nbrCourses; i++)
+            for (int i = 1; i <= nbrCourses; i++)
             {
                 // on récupère séparément dans un array la position des favoris et la position des partants d'un même course sélectionner par la boucle.
                 colsPartant = new[] { arrivFavTocs[i, 0], arrivFavTocs[i, 1], arrivFavTocs[i, 2], arrivFavTocs[i, 3] };

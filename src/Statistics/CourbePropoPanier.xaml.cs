@@ -219,9 +219,9 @@ namespace EVVOTIX.Statistics
 
             Pbar.Value = 0;
             Pbar.Maximum = nbrCourseInMonth;
-            // i is the day of the month passed to ConvertDateStringToIdCourse, starting at 1 and
-            // stopping before nbrCourseInMonth.
-            for (int i = 1; i < nbrCourseInMonth; i++)
+            // i is the day of the month passed to ConvertDateStringToIdCourse, from 1 to the
+            // month's last day.
+            for (int i = 1; i <= DateTime.DaysInMonth(Convert.ToInt32(p_year), Convert.ToInt32(p_mois)); i++)
 
             {
                 allwaysTrue = 0;
@@ -446,7 +446,7 @@ namespace EVVOTIX.Statistics
 
             Pbar.Value = 0;
             Pbar.Maximum = nbrCourseInMonth;
-            for (int i = 1; i < nbrCourseInMonth; i++)
+            for (int i = 1; i <= DateTime.DaysInMonth(Convert.ToInt32(p_year), Convert.ToInt32(p_mois)); i++)
 
             {
                 allwaysTrue = 0;
@@ -646,7 +646,7 @@ namespace EVVOTIX.Statistics
 
             Pbar.Value = 0;
             Pbar.Maximum = nbrCourseInMonth;
-            for (int i = 1; i < nbrCourseInMonth; i++)
+            for (int i = 1; i <= DateTime.DaysInMonth(Convert.ToInt32(p_year), Convert.ToInt32(p_mois)); i++)
 
             {
                 allwaysTrue = 0;

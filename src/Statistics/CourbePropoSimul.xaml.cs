@@ -248,7 +248,7 @@ namespace EVVOTIX.Statistics
             Pbar.Value = 0.0;
             Pbar.Maximum = ncr;
 
-            for (int ic = 1; ic < ncr; ic++)
+            for (int ic = 1; ic <= DateTime.DaysInMonth(Convert.ToInt32(p_year), Convert.ToInt32(p_mois)); ic++)
             {
                 maxElement = false;
                 wTir = "";
@@ -482,7 +482,7 @@ namespace EVVOTIX.Statistics
             Pbar.Value = 0.0;
             Pbar.Maximum = ncr;
 
-            for (int ic = 1; ic < ncr; ic++)
+            for (int ic = 1; ic <= DateTime.DaysInMonth(Convert.ToInt32(p_year), Convert.ToInt32(p_mois)); ic++)
             {
                 maxElement = false;
                 wTir = "";
@@ -689,7 +689,7 @@ namespace EVVOTIX.Statistics
             Pbar.Value = 0.0;
             Pbar.Maximum = ncr;
 
-            for (int ic = 1; ic < ncr; ic++)
+            for (int ic = 1; ic <= DateTime.DaysInMonth(Convert.ToInt32(p_year), Convert.ToInt32(p_mois)); ic++)
             {
                 maxElement = false;
                 wTir = "";

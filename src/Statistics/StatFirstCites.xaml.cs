@@ -143,7 +143,7 @@ namespace EVVOTIX.Statistics
 			if (nb != 0) Pbar.Maximum = nb;
 	
 
-			for (int i = 1; i < nbrCourse; i += 1)
+			for (int i = 1; i <= DateTime.DaysInMonth(p_year, p_mois); i += 1)
 			{
 				// Races whose arrival comes back empty are skipped and do not advance the progress
 				// bar.
@@ -207,10 +207,10 @@ namespace EVVOTIX.Statistics
 
 			if (nb != 0) Pbar.Maximum = nb;
 
-			for (int i = 1; i < nbrCourse; i += 1)
+			for (int i = 1; i <= (DateTime.IsLeapYear(p_year) ? 366 : 365); i += 1)
 			{
-				// The key is the digits of i followed by the year digits, so i=12 gives 12 and
-				// then the four year digits.
+				// The key is the digits of the day of the year i followed by the year digits, so
+				// i=12 gives 12 and then the four year digits.
 				cites = DataCourse.GetCitationOfOneCource(Convert.ToInt32(i.ToString()+lstYear.SelectedValue.ToString()), out Arriv_M_A);
 
 				if (Arriv_M_A != "")

@@ -264,7 +264,7 @@ namespace EVVOTIX.Statistics
                 Pbar.Maximum = nbrCourse;
             }
 
-            for (int nocourse = 1; nocourse < noCourse; nocourse++)
+            for (int nocourse = 1; nocourse <= DateTime.DaysInMonth(p_year, p_mois); nocourse++)
             {
                 mes15pronos = DataCourse.GetAllPronosOneRaceInGrille(p_year, p_mois, nocourse, out m_arriv);
                 // Races without an arrival are skipped but still count in nbrCourse, the divisor
@@ -315,11 +315,10 @@ namespace EVVOTIX.Statistics
                 Pbar.Maximum = nbrCourse;
             }
 
-            for (int nocourse = 1; nocourse < noCourse; nocourse++)
+            for (int nocourse = 1; nocourse <= (DateTime.IsLeapYear(System.Convert.ToInt32(lstYear.SelectedValue.ToString())) ? 366 : 365); nocourse++)
             {
-                // The race key is the race number's digits followed by the year's digits, so race
-                // 12 of 2023 becomes 122023. With a four-digit year, Convert.ToInt32 throws
-                // OverflowException from race 214749 on, because 2147492023 is above int.MaxValue.
+                // The race key is the day of the year's digits followed by the year's digits, so
+                // day 12 of 2023 becomes 122023.
                 mes15pronos = DataCourse.GetAllPronosOneRaceInGrille(System.Convert.ToInt32(nocourse.ToString() + lstYear.SelectedValue.ToString()), out m_arriv);
                 if (m_arriv != "")
                 {

@@ -152,9 +152,9 @@ namespace EVVOTIX.Statistics
 
             myPronos = DataCourse.Data_GetMonthPronosOfOnePress(Convert.ToInt32(p_year), Convert.ToInt32(p_mois), p_pronostiqueur);
             
-            // Reads rows 1 to m_nbr_course - 1 of myPronos. Each row must have at least 10
+            // Reads rows 1 to m_nbr_course of myPronos. Each row must have at least 10
             // columns: 0 to 7 hold the picks and 9 holds the result.
-            for (int i = 1; i < m_nbr_course; i++)
+            for (int i = 1; i <= m_nbr_course; i++)
             {
                 // Only windows of 4 to 8 picks are handled. The first m_fenetreProno picks of the
                 // row are compared with the result.
@@ -244,7 +244,7 @@ namespace EVVOTIX.Statistics
             List<int> myListNBR = new List<int>();
             myPronos = DataCourse.Data_GetYearPronosOfOnePress(Convert.ToInt32(p_year), p_pronostiqueur);
 
-            for (int i = 1; i < m_nbr_course; i++)
+            for (int i = 1; i <= m_nbr_course; i++)
             {
                 switch (m_fenetreProno)
                 {

@@ -183,10 +183,10 @@ namespace EVVOTIX.Statistics
                 Pbar.Maximum = nb;
             }
 
-            for (int i = 1; i < nb; i++)
+            for (int i = 1; i <= (DateTime.IsLeapYear(p_year) ? 366 : 365); i++)
             {
-                // The race id is the race number followed by the year, joined as text: race 12 of
-                // 2023 gives 122023.
+                // The race id is the day of the year followed by the year, joined as text: day 12
+                // of 2023 gives 122023.
                 montickets = DataCourse.GetCitationOfOneCource(Convert.ToInt32(i.ToString() + lstYear.SelectedValue.ToString()), out m_arriv);
                 if (m_arriv != "")
                 {
@@ -332,7 +332,7 @@ namespace EVVOTIX.Statistics
                 Pbar.Maximum = nb;
             }
 
-            for (int i = 1; i < nb; i++)
+            for (int i = 1; i <= DateTime.DaysInMonth(p_year, p_mois); i++)
             {
                 montickets = DataCourse.GetCitationOfOneCource(p_year, p_mois, i, out m_arriv);
                 if (m_arriv != "")

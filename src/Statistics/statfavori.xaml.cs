@@ -257,7 +257,7 @@ namespace EVVOTIX.Statistics
                 Pbar.Maximum = total;
             }
 
-            for (int i = 1; i < nbCourses; i++)
+            for (int i = 1; i <= DateTime.DaysInMonth(p_year, p_mois); i++)
             {
                 int nvarivv1 = 0;
                 int nvarivv2 = 0;
@@ -430,15 +430,15 @@ namespace EVVOTIX.Statistics
                 Pbar.Maximum = total;
             }
 
-            for (int i = 1; i < nbCourses; i++)
+            for (int i = 1; i <= (DateTime.IsLeapYear(p_year) ? 366 : 365); i++)
             {
                 int nvarivv1 = 0;
                 int nvarivv2 = 0;
                 int nvarivv3 = 0;
                 int nvarivv4 = 0;
-                // The race id is the digits of the counter followed by the digits of the year,
-                // parsed as one number. For example, i = 12 gives "12" followed by the four year
-                // digits.
+                // The race id is the digits of the day of the year followed by the digits of the
+                // year, parsed as one number. For example, i = 12 gives "12" followed by the four
+                // year digits.
                 Int32 id_Course = Convert.ToInt32(i.ToString() + p_year.ToString());
                 // This date keys the year lists. It is fetched for every race, including races
                 // skipped for having no arrival.

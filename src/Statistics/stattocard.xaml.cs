@@ -198,7 +198,7 @@ namespace EVVOTIX.Statistics
 				Pbar.Maximum = totrace;
 			}
 
-			for(int i = 1; i < qte1; i++) //for dans la boucle des courses à faire
+			for(int i = 1; i <= DateTime.DaysInMonth(p_year, p_mois); i++) //for dans la boucle des courses à faire
 			{
 				win = 0;
 				win1x1 = 0;
@@ -207,7 +207,7 @@ namespace EVVOTIX.Statistics
 				win1x4 = 0;
 
 				// Id used for citations and arrival, while the tocards below are fetched by year,
-				// month and race number.
+				// month and day.
 				resu = BigService.ConvertDateStringToIdCourse(i.ToString(), p_mois.ToString(), p_year.ToString());
 				//Recupère les tocards de la course 'i' du mois 'lstmois.SelectedIndex+1' et l'année 'p_year' validée
 				tabtcard = DataCourse.GetTocardsOfCourse(Convert.ToInt32(lstYear.SelectedValue.ToString()), lstMois.SelectedIndex + 1, i);
@@ -355,7 +355,7 @@ namespace EVVOTIX.Statistics
 				Pbar.Maximum = totrace;
 			}
 
-			for(int i = 1; i < qte1; i++) //for dans la boucle des courses à faire
+			for(int i = 1; i <= (DateTime.IsLeapYear(p_year) ? 366 : 365); i++) //for dans la boucle des courses à faire
 			{
 				win = 0;
 				win1x1 = 0;
@@ -363,8 +363,8 @@ namespace EVVOTIX.Statistics
 				win1x3 = 0;
 				win1x4 = 0;
 
-				// The course id is the race number followed by the year as digits. For example,
-				// race 12 in 2023 gives "122023", which becomes 122023.
+				// The course id is the day of the year followed by the year as digits. For
+				// example, day 12 in 2023 gives "122023", which becomes 122023.
 				var r = Convert.ToInt32(i.ToString() + lstYear.SelectedValue.ToString());
 				resudate = CoursesProvider.GetDateCourseByID(r);
 				//Recupère les tocards de la course 'r'
