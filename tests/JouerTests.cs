@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Data.OleDb;
 using System.Linq;
-using EVVOTIX;
 using EVVOTIX.BLL.CommonServices;
 using EVVOTIX.Model.Programme;
 using OUTSIDER.BusinessFacade.Combinaison;
@@ -24,14 +22,6 @@ namespace PELVONIA_V3.Tests
         {
             TestRaces.FreshDatabase();
             TestRaces.Record(Day, "4 9 1 12 6");
-            OleDbConnection conn = DbAccess.getConnection();
-            conn.Open();
-            OleDbCommand cmd = new OleDbCommand("insert into Tarifs (tarifT, tarifQ, tarifK) values (?, ?, ?)", conn);
-            cmd.Parameters.AddWithValue("@T", 1.5m);
-            cmd.Parameters.AddWithValue("@Q", 1.3m);
-            cmd.Parameters.AddWithValue("@K", 2m);
-            cmd.ExecuteNonQuery();
-            conn.Close();
         }
 
         /// <summary>
@@ -86,6 +76,7 @@ namespace PELVONIA_V3.Tests
             Assert.Equal("1  4  9  12", CourseManager.getArriveEvenTrier(Jeu.QUARTE, true));
             Assert.Equal("P18", CourseManager.getPanierOfArrive(Jeu.QUARTE));
             Assert.Equal(13.0m, CourseManager.getCoutJeu(Jeu.QUARTE, 10));
+            Assert.Equal(new[] { 1m, 1.3m, 2m }, DataCourse.Data_GetInfoRace(TestRaces.Id(Day)).Tarifs);
         }
 
         [Theory]
@@ -108,7 +99,7 @@ namespace PELVONIA_V3.Tests
 
             Assert.Equal(455, Valider(Combinaison.ModuleElimine.HS, () => Combinaison.EliminateurHS(Jeu.TIERCE, 16)));
             Assert.Equal(91, Valider(Combinaison.ModuleElimine.TUYO, () => Combinaison.EliminateurTuyo(Jeu.TIERCE, 7)));
-            Assert.Equal(136.5m, CourseManager.getCoutJeu(CourseManager.Pari, Combinaison.CalculCombiRestant(Jeu.TIERCE)));
+            Assert.Equal(91m, CourseManager.getCoutJeu(CourseManager.Pari, Combinaison.CalculCombiRestant(Jeu.TIERCE)));
             Assert.All(Combinaison.GetCombisRestant(Jeu.TIERCE), c => Assert.Contains((byte)7, BigService.ConvertCombiToByte(c)));
 
             Combinaison.AnnuleElimination(Jeu.TIERCE, Combinaison.GetAffectationRang(Jeu.TIERCE, Combinaison.ModuleElimine.HS));

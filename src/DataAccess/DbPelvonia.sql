@@ -1,5 +1,5 @@
 -- Schema of the race database (DbPelvonia): the tables and columns the program reads and writes,
--- the saved queries Req_Prono1..15 as views, and the single Config row. No race data ships.
+-- the saved queries Req_Prono1..15 as views, and the single Tarifs and Config rows. No race data ships.
 -- Text columns compare without regard to case, as in Access.
 CREATE TABLE Courses (Id INTEGER PRIMARY KEY, DateCourse TEXT, NomCourse TEXT COLLATE NOCASE, Partant INTEGER, Arrivee TEXT COLLATE NOCASE,
   PanierT TEXT COLLATE NOCASE, PanierQ TEXT COLLATE NOCASE, PanierK TEXT COLLATE NOCASE,
@@ -39,6 +39,7 @@ CREATE VIEW Req_Prono13 AS SELECT p.c1, p.c2, p.c3, p.c4, p.c5, p.c6, p.c7, p.c8
 CREATE VIEW Req_Prono14 AS SELECT p.c1, p.c2, p.c3, p.c4, p.c5, p.c6, p.c7, p.c8, c.DateCourse, c.Arrivee, c.Id FROM Prono14 p INNER JOIN Courses c ON c.DateCourse = p.DateCourse;
 CREATE VIEW Req_Prono15 AS SELECT p.c1, p.c2, p.c3, p.c4, p.c5, p.c6, p.c7, p.c8, c.DateCourse, c.Arrivee, c.Id FROM Prono15 p INNER JOIN Courses c ON c.DateCourse = p.DateCourse;
 CREATE TABLE Tarifs (tarifT REAL, tarifQ REAL, tarifK REAL);
+INSERT INTO Tarifs (tarifT, tarifQ, tarifK) VALUES (1, 1.3, 2);
 CREATE TABLE Config (Email TEXT, KeyA TEXT, Vip TEXT, Ecran TEXT);
 INSERT INTO Config (Email, KeyA, Vip, Ecran) VALUES ('', '', '', 'MARRON');
 CREATE TABLE Programmes (ID INTEGER, NumDepart INTEGER, Depart TEXT, NomCourse TEXT, Partant INTEGER, Genre TEXT, Distance INTEGER, Prix INTEGER, isTierce BOOLEAN, Lieu TEXT, PRIMARY KEY (ID, NumDepart));
