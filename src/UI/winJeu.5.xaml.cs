@@ -339,7 +339,7 @@ namespace EVVOTIX.UI
             // "txtN" or "txtVisionProN", or editing them leaves the marker on.
             string txtName = ((TextBox)sender).Name;
             //refresh des pastilles
-            if (txtName.Contains("txt1") || txtName.Contains("txtVisionPro1"))
+            if (txtName.Contains("txt1p") || txtName.Contains("txtVisionPro1") && !txtName.Contains("10"))
             {
                 DeActiveValidationProno(1);
             }
