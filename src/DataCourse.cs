@@ -871,6 +871,20 @@ public class DataCourse
         cnn.Open();
 
         OleDbDataReader rdr = CreateCommand("select c1,c2,c3,c4,c5,c6,c7,c8,DateCourse,Arrivee from Req_Prono" + p_pro.ToString() + " where month(DateCourse) = ? and year(DateCourse) = ? Order by dateCourse", cnn, p_mois.ToString(), p_year.ToString()).ExecuteReader();
+        FillPronosOfOnePress(rdr, p_prono15);
+
+        rdr.Close();
+        cnn.Close();
+
+        return p_prono15;
+    }
+
+    /// <summary>
+    /// Fills rows 1 upward of p_prono15 with the reader's rows, in the order they come: columns
+    /// 0–7 the picks, 8 the short date and 9 the arrival.
+    /// </summary>
+    private static void FillPronosOfOnePress(OleDbDataReader rdr, string[,] p_prono15)
+    {
         int i = 1;
         while (rdr.Read())
         {
@@ -886,11 +900,6 @@ public class DataCourse
             p_prono15[i, 9] = rdr[9].ToString();
             i++;
         }
-
-        rdr.Close();
-        cnn.Close();
-
-        return p_prono15;
     }
 
     /// <summary>
@@ -911,21 +920,7 @@ public class DataCourse
         cnn.Open();
 
         OleDbDataReader rdr = new OleDbCommand("select c1,c2,c3,c4,c5,c6,c7,c8,DateCourse,Arrivee from Req_Prono" + p_pro.ToString() + " where year(DateCourse) = '" + p_year.ToString() + "' Order by dateCourse", cnn).ExecuteReader();
-        int i = 1;
-        while (rdr.Read())
-        {
-            p_prono15[i, 0] = rdr[0].ToString();
-            p_prono15[i, 1] = rdr[1].ToString();
-            p_prono15[i, 2] = rdr[2].ToString();
-            p_prono15[i, 3] = rdr[3].ToString();
-            p_prono15[i, 4] = rdr[4].ToString();
-            p_prono15[i, 5] = rdr[5].ToString();
-            p_prono15[i, 6] = rdr[6].ToString();
-            p_prono15[i, 7] = rdr[7].ToString();
-            p_prono15[i, 8] = Convert.ToDateTime(rdr[8]).ToShortDateString();
-            p_prono15[i, 9] = rdr[9].ToString();
-            i++;
-        }
+        FillPronosOfOnePress(rdr, p_prono15);
 
         rdr.Close();
 

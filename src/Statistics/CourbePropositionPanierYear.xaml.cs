@@ -82,62 +82,79 @@ namespace EVVOTIX.Statistics
 
         private void GoStatExpertT(int p_year)
         {
-            GoStatExpert(p_year, Jeu.TIERCE);
+            GoStatExpert(p_year, Jeu.TIERCE, IncrementProgress1);
         }
 
         private void GoStatExpertQ(int p_year)
         {
-            GoStatExpert(p_year, Jeu.QUARTE);
+            GoStatExpert(p_year, Jeu.QUARTE, IncrementProgress2);
         }
 
         private void GoStatExpertK(int p_year)
         {
-            GoStatExpert(p_year, Jeu.QUINTE);
+            GoStatExpert(p_year, Jeu.QUINTE, IncrementProgress3);
+        }
+
+        private void GoStatExpert(int p_year, Jeu p_jeu, Action p_increment)
+        {
+            ((LineSeries)ExpertChart.Series[0]).ItemsSource = GetPerfsOfYear(p_year, p_jeu, false, Pbar, p_increment, out statos);
+            lblStat.Content = "Performance proposition Panier : " + string.Format("{0:P}", statos);
         }
 
         /// <summary>
-        /// Counts each month of p_year as CourbePropoPanier counts its month: the races whose
-        /// arrival basket is proposed, over the month's race count, in %. statos is the share over
-        /// the year.
+        /// Walks the days of p_year and gives, month by month, the share in % of the month's races
+        /// that are hits, over the month's race count as the month windows divide; p_statos is the
+        /// share over the year and p_increment moves p_bar on. A hit is counted as
+        /// CourbePropoPanier counts it, or with p_simul as CourbePropoSimul does. Also used by
+        /// CourbePropositionSimulYear.
         /// </summary>
-        private void GoStatExpert(int p_year, Jeu p_jeu)
+        internal static List<KeyValuePair<string, double>> GetPerfsOfYear(int p_year, Jeu p_jeu, bool p_simul, ProgressBar p_bar, Action p_increment, out double p_statos)
         {
             List<KeyValuePair<string, double>> performances = new List<KeyValuePair<string, double>>();
             double touches = 0;
             string strArrivee;
+            bool touche;
 
-            Pbar.Value = 0;
-            Pbar.Maximum = 12;
+            p_bar.Value = 0;
+            p_bar.Maximum = 12;
             for (int mois = 1; mois <= 12; mois++)
             {
                 double touchesMois = 0;
                 for (int jour = 1; jour <= DateTime.DaysInMonth(p_year, mois); jour++)
                 {
                     int idcourse = BigService.CreateIDCourse(new DateTime(p_year, mois, jour));
-                    m_partant = CoursesProvider.GetNbrPartant(idcourse);
-                    if (m_partant == 0)
+                    if (CoursesProvider.GetNbrPartant(idcourse) == 0)
                         continue;
                     string[,] pronos = DataCourse.GetAllPronosOneRaceInGrille(idcourse, out strArrivee);
-                    if (strArrivee != "" && IsPanierArriveePropose(GetCombisProno1(p_jeu, pronos), DataCourse.GetIndices(idcourse), BigService.ConvertArrivToByte(strArrivee)))
+                    if (strArrivee == "")
+                        continue;
+                    byte[] arrivee = BigService.ConvertArrivToByte(strArrivee);
+                    byte[,] combis = GetCombisProno1(p_jeu, pronos);
+                    if (p_simul)
+                        touche = CourbePropositionSimulYear.IsSimulArriveePropose(p_jeu, idcourse, combis, arrivee);
+                    else
+                        touche = IsPanierArriveePropose(combis, DataCourse.GetIndices(idcourse), arrivee);
+                    if (touche)
                         touchesMois++;
                 }
                 int nbrCourseInMonth = CoursesProvider.GetNbrCourseInMonth(mois, p_year);
                 performances.Add(new KeyValuePair<string, double>(BigService.GetStringMonth(mois.ToString()), nbrCourseInMonth == 0 ? 0 : touchesMois / nbrCourseInMonth * 100));
                 touches += touchesMois;
-                Pbar.Dispatcher.Invoke(new Action(IncrementProgress1), DispatcherPriority.Background);
+                // Invoked at Background priority so the bar repaints while this loop holds the UI
+                // thread, as the month windows do.
+                p_bar.Dispatcher.Invoke(p_increment, DispatcherPriority.Background);
             }
-            Pbar.Value = 0;
+            p_bar.Value = 0;
             int nbrCourseInYear = CoursesProvider.GetNbrCourseInYear(p_year);
-            statos = nbrCourseInYear == 0 ? 0 : touches / nbrCourseInYear;
-            ((LineSeries)ExpertChart.Series[0]).ItemsSource = performances;
-            lblStat.Content = "Performance proposition Panier : " + string.Format("{0:P}", statos);
+            p_statos = nbrCourseInYear == 0 ? 0 : touches / nbrCourseInYear;
+            return performances;
         }
 
         /// <summary>
         /// The combinations of the game's horse count from the first tipster's eight picks (row 0
-        /// of p_pronos). Also used by CourbePropositionSimulYear.
+        /// of p_pronos).
         /// </summary>
-        internal static byte[,] GetCombisProno1(Jeu p_jeu, string[,] p_pronos)
+        private static byte[,] GetCombisProno1(Jeu p_jeu, string[,] p_pronos)
         {
             byte[] prono1 = new byte[8];
             for (int c = 0; c < 8; c++)

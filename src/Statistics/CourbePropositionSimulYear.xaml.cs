@@ -1,8 +1,6 @@
 #region Using
 
 using System;
-using System.Collections.Generic;
-using EVVOTIX.BLL.CommonServices;
 using EVVOTIX.Model.Programme;
 using EVVOTIX.Statistics.basis;
 using OUTSIDER.BusinessFacade.Combinaison;
@@ -11,7 +9,6 @@ using System.Windows.Input;
 using System.Timers;
 using System.Windows.Controls;
 using System.Windows.Controls.DataVisualization.Charting;
-using System.Windows.Threading;
 using Pelvonia.BLL.Combinaison;
 
 #endregion
@@ -80,67 +77,34 @@ namespace EVVOTIX.Statistics
 
         private void GoStatExpertT(int p_year)
         {
-            GoStatExpert(p_year, Jeu.TIERCE);
+            GoStatExpert(p_year, Jeu.TIERCE, IncrementProgress1);
         }
 
         private void GoStatExpertQ(int p_year)
         {
-            GoStatExpert(p_year, Jeu.QUARTE);
+            GoStatExpert(p_year, Jeu.QUARTE, IncrementProgress2);
         }
 
         private void GoStatExpertK(int p_year)
         {
-            GoStatExpert(p_year, Jeu.QUINTE);
+            GoStatExpert(p_year, Jeu.QUINTE, IncrementProgress3);
         }
 
-        /// <summary>
-        /// Counts each month of p_year as CourbePropoSimul counts its month: the races whose
-        /// simulator band is proposed, over the month's race count, in %. statos is the share over
-        /// the year.
-        /// </summary>
-        private void GoStatExpert(int p_year, Jeu p_jeu)
+        private void GoStatExpert(int p_year, Jeu p_jeu, Action p_increment)
         {
-            List<KeyValuePair<string, double>> performances = new List<KeyValuePair<string, double>>();
-            double touches = 0;
-            string ordreArrivTransform;
-
-            Pbar.Value = 0;
-            Pbar.Maximum = 12;
-            for (int mois = 1; mois <= 12; mois++)
-            {
-                double touchesMois = 0;
-                for (int jour = 1; jour <= DateTime.DaysInMonth(p_year, mois); jour++)
-                {
-                    int idcourse = BigService.CreateIDCourse(new DateTime(p_year, mois, jour));
-                    m_partant = CoursesProvider.GetNbrPartant(idcourse);
-                    if (m_partant == 0)
-                        continue;
-                    string[,] pronos = DataCourse.GetAllPronosOneRaceInGrille(idcourse, out ordreArrivTransform);
-                    if (ordreArrivTransform != "" && IsSimulArriveePropose(p_jeu, idcourse, pronos, BigService.ConvertArrivToByte(ordreArrivTransform)))
-                        touchesMois++;
-                }
-                int ncr = CoursesProvider.GetNbrCourseInMonth(mois, p_year);
-                performances.Add(new KeyValuePair<string, double>(BigService.GetStringMonth(mois.ToString()), ncr == 0 ? 0 : touchesMois / ncr * 100));
-                touches += touchesMois;
-                Pbar.Dispatcher.Invoke(new Action(IncrementProgress1), DispatcherPriority.Background);
-            }
-            Pbar.Value = 0;
-            int nbrCourseInYear = CoursesProvider.GetNbrCourseInYear(p_year);
-            statos = nbrCourseInYear == 0 ? 0 : touches / nbrCourseInYear;
-            ((LineSeries)ExpertChart.Series[0]).ItemsSource = performances;
+            ((LineSeries)ExpertChart.Series[0]).ItemsSource = CourbePropositionPanierYear.GetPerfsOfYear(p_year, p_jeu, true, Pbar, p_increment, out statos);
             lblStat.Content = "Performance proposition Simulator : " + string.Format("{0:P}", statos);
         }
 
         /// <summary>
         /// A hit as CourbePropoSimul counts it: the race's simulator band is among the three bands,
         /// S90 first on equal counts, that rate the most combinations of the first tipster's eight
-        /// picks. No hit when the arrival's first horse is 0.
+        /// picks (p_combis). No hit when the arrival's first horse is 0.
         /// </summary>
-        private static bool IsSimulArriveePropose(Jeu p_jeu, int p_idcourse, string[,] p_pronos, byte[] p_arrivee)
+        internal static bool IsSimulArriveePropose(Jeu p_jeu, int p_idcourse, byte[,] p_combis, byte[] p_arrivee)
         {
             string[] tranches = { "S90", "S75", "S55", "S20", "S03" };
             byte[] nbr = new byte[5];
-            byte[,] combis = CourbePropositionPanierYear.GetCombisProno1(p_jeu, p_pronos);
             string sTop1;
 
             if (p_arrivee[0] == 0)
@@ -153,12 +117,12 @@ namespace EVVOTIX.Statistics
             else
                 sTop1 = DataCourse.Data_GetOneSimulK(p_idcourse);
 
-            for (int j = 0; j < combis.GetLength(0); j++)
+            for (int j = 0; j < p_combis.GetLength(0); j++)
             {
                 // Five slots whatever the bet; those past its horses stay 0.
                 byte[] combi = new byte[5];
-                for (int k = 0; k < combis.GetLength(1); k++)
-                    combi[k] = combis[j, k];
+                for (int k = 0; k < p_combis.GetLength(1); k++)
+                    combi[k] = p_combis[j, k];
                 string rang = Simulator.CalculSimulCombi(p_jeu, p_idcourse, combi);
                 for (int t = 0; t < 5; t++)
                 {
