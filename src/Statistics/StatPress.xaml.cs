@@ -177,13 +177,10 @@ namespace EVVOTIX.Statistics
                         break;
                 }
 
-                // Column 9 holds the arrival as space-separated text. A null becomes empty and is
-                // not split.
+                // Column 9 holds the arrival as space-separated text. A race without its arrival
+                // is compared with five nulls, so it counts in the total but never as a hit.
                 tabRes = (myPronos[i, 9] == null ? "" : myPronos[i, 9].ToString().TrimStart().TrimEnd());
-                if (tabRes != "")
-                {
-                    result = tabRes.Split(' ');
-                }
+                result = (tabRes != "" ? tabRes.Split(' ') : new string[5]);
 
                 nbTrouve = StatisticProvider.CombienChevauxTrouverForOneProno(p_jeu, chx, result, m_fenetreProno);
                 myListNBR.Add(nbTrouve);
@@ -266,10 +263,7 @@ namespace EVVOTIX.Statistics
                 }
 
                 tabRes = (myPronos[i, 9] == null ? "" : myPronos[i, 9].ToString().TrimStart().TrimEnd());
-                if (tabRes != "")
-                {
-                    result = tabRes.Split(' ');
-                }
+                result = (tabRes != "" ? tabRes.Split(' ') : new string[5]);
 
                 nbTrouve = StatisticProvider.CombienChevauxTrouverForOneProno(p_jeu, chx, result, m_fenetreProno);
                 myListNBR.Add(nbTrouve);
