@@ -11,11 +11,11 @@ namespace EVVOTIX.BLL.Combinaison
         /// <returns></returns>
         public static bool IsOnePronoPlay(byte[] p_choiProno)
         {
-            // The result is computed without reading p_choiProno.
+            // The result counts the entries of p_choiProno that are played.
             byte i_xProno = 0;
             for (byte i = 0; i < 7; i++)
             {
-                i_xProno += 1;
+                if (p_choiProno[i] != 0) { i_xProno += 1; }
             }
             if (i_xProno > 0) { return true; }
             return false;
