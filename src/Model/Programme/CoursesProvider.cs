@@ -244,6 +244,8 @@ namespace EVVOTIX.Model.Programme
                 }
             }
 
+            oleDbDataReader.Close();
+            oleDbConnection.Close();
             return tmpResult;
         }
 
@@ -340,6 +342,8 @@ namespace EVVOTIX.Model.Programme
                 }
             }
 
+            oleDbDataReader.Close();
+            oleDbConnection.Close();
             return tmpResult;
         }
 
@@ -399,6 +403,8 @@ namespace EVVOTIX.Model.Programme
                 }
             }
 
+            oleDbDataReader.Close();
+            oleDbConnection.Close();
             return tmpResult;
         }
 
@@ -456,6 +462,8 @@ namespace EVVOTIX.Model.Programme
                 }
             }
 
+            oleDbDataReader.Close();
+            oleDbConnection.Close();
             return tmpResult;
         }
 
@@ -509,6 +517,8 @@ namespace EVVOTIX.Model.Programme
                 }
             }
 
+            oleDbDataReader.Close();
+            oleDbConnection.Close();
             return tmpResult;
         }
 
@@ -562,6 +572,8 @@ namespace EVVOTIX.Model.Programme
                 }
             }
 
+            oleDbDataReader.Close();
+            oleDbConnection.Close();
             return tmpResult;
         }
 
@@ -602,6 +614,7 @@ namespace EVVOTIX.Model.Programme
                 tmpValue = "";
             }
 
+            oleDbConnection.Close();
             return tmpValue.ToString();
         }
 
