@@ -256,8 +256,8 @@ namespace OUTSIDER.BusinessFacade.Course
         {
             bool result = false;
 
-            // The number of finishing places checked comes from Pari, not from p_jeu.
-            int j = (Pari == Jeu.TIERCE) ? 3 : (Pari == Jeu.QUARTE) ? 4 : 5;
+            // The number of finishing places checked comes from p_jeu.
+            int j = (p_jeu == Jeu.TIERCE) ? 3 : (p_jeu == Jeu.QUARTE) ? 4 : 5;
 
             if (m_arrive.Trim() != "")
             {
