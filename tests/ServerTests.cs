@@ -139,9 +139,10 @@ namespace PELVONIA_V3.Tests
             m_server.Publish(Day);
             DateTime next = Day.AddDays(1);
 
-            // The race name read first is shared by every Race: the missing race must clear it.
-            Assert.Equal("Prix du 14", (await DataService.GetCourseAsync(TestRaces.Id(Day))).NomCourse);
+            // The missing race comes back without a name; the race read before keeps its own.
+            Race course = await DataService.GetCourseAsync(TestRaces.Id(Day));
             Assert.Null((await DataService.GetCourseAsync(TestRaces.Id(next))).NomCourse);
+            Assert.Equal("Prix du 14", course.NomCourse);
             Assert.Equal("", (await DataService.GetArrivAsync(TestRaces.Id(Day))).Arrivee);
             Assert.Equal("", (await DataService.GetArrivAsync(TestRaces.Id(next))).Arrivee);
         }

@@ -6,10 +6,10 @@ namespace OUTSIDER.BusinessFacade.Course
     {
 
         /// <summary>
-        /// m_nomCourse and m_nbrPartant are static, so NomCourse and Partant on any instance read
-        /// and write values shared by all instances.
+        /// m_nbrPartant is static, so Partant on any instance reads
+        /// and writes a value shared by all instances.
         /// </summary>
-        private static string m_nomCourse;
+        private string m_nomCourse;
         private static byte m_nbrPartant;
         private static DateTime m_dateCourse;
         private string m_genre;

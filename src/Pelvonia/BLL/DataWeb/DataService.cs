@@ -38,13 +38,12 @@ namespace Pelvonia.BLL.DataWeb
         }
 
         /// <summary>
-        /// A race the server does not have yet comes back with NomCourse null. NomCourse is shared
-        /// by every Race, so it is cleared before the answer is read.
+        /// A race the server does not have yet comes back with NomCourse null.
         /// </summary>
         public static async Task<Race> GetCourseAsync(int p_idCourse)
         {
             string p_json = await GetAsync("course/" + p_idCourse);
-            Race p_race = new Race { NomCourse = null };
+            Race p_race = new Race();
             JsonConvert.PopulateObject(p_json, p_race);
             return p_race;
         }
