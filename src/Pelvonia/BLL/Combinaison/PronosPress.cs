@@ -682,7 +682,7 @@ namespace Pelvonia.BLL.Combinaison
             {
                 case (int)Jeu.TIERCE:
                     {
-                        for (int i = 0; i < 2; i++)
+                        for (int i = 0; i < 3; i++)
                         {
                             result1 += result[combi[i]];
                         }
@@ -707,11 +707,10 @@ namespace Pelvonia.BLL.Combinaison
                     }
                 case (int)Jeu.QUARTE:
                     {
-                        for (int i = 1; i <= 4; i++)
+                        for (int i = 0; i < 4; i++)
                         {
-                            // result is read at the runner number minus one, so a runner number of
-                            // 0 would index -1 and throw.
-                            result1 += result[combi[i] - 1];
+                            // result holds runner n at index n, as GetCitationOfOneCource fills it.
+                            result1 += result[combi[i]];
                         }
 
                         if (result1 < 10)
@@ -732,9 +731,9 @@ namespace Pelvonia.BLL.Combinaison
                     }
                 case (int)Jeu.QUINTE:
                     {
-                        for (int i = 1; i <= 5; i++)
+                        for (int i = 0; i < 5; i++)
                         {
-                            result1 += result[combi[i] - 1];
+                            result1 += result[combi[i]];
                         }
 
                         if (result1 < 10)
