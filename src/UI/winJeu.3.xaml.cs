@@ -358,7 +358,8 @@ namespace EVVOTIX.UI
             if (CourseManager.Pari == Jeu.QUINTE) { m_maxVu = 5; }
             // A value above the bet limit or above p_valVisible is cleared. Example: in a
             // superfecta, entering 5 gives 5 > 4, so the box is emptied.
-            if ((txt.Text != null) && (txt.Text.Trim() != "") && (Convert.ToInt32(txt.Text) > m_maxVu) || (Convert.ToInt32(txt.Text) > p_valVisible))
+            int valVu;
+            if ((txt.Text != null) && (txt.Text.Trim() != "") && (!int.TryParse(txt.Text, out valVu) || (valVu > m_maxVu) || (valVu > p_valVisible)))
             {
                 txt.Text = ""; CheckFav.Tag = "OR";
                 CheckFav.DisableImage();
