@@ -326,9 +326,10 @@ namespace EVVOTIX.UI
             string tmpTxt = "";
             // Keeps the smaller number in txtVisionPress and the larger in txtVisionPressEt. The
             // comparison is numeric, so "12" and "5" end as "5" and "12", which a string
-            // comparison would not do. Both boxes must be non-empty because Convert.ToInt32 throws
-            // on an empty string.
-            if ((txtVisionPressEt.Text != "") && (txtVisionPress.Text != "") && System.Convert.ToInt32(txtVisionPressEt.Text) < System.Convert.ToInt32(txtVisionPress.Text))
+            // comparison would not do. Both boxes must hold whole numbers for the swap to take
+            // place.
+            int valeurEt, valeurPress;
+            if ((txtVisionPressEt.Text != "") && (txtVisionPress.Text != "") && int.TryParse(txtVisionPressEt.Text, out valeurEt) && int.TryParse(txtVisionPress.Text, out valeurPress) && valeurEt < valeurPress)
             {
                 tmpTxt = txtVisionPressEt.Text;
                 txtVisionPressEt.Text = txtVisionPress.Text;
@@ -562,7 +563,8 @@ namespace EVVOTIX.UI
 
 
             // Example: "16" is cleared and refocused, while "15" and "0" are kept.
-            if ((txt.Text != null) && (txt.Text.Trim() != "") && (System.Convert.ToInt32(txt.Text) > m_maxVu))
+            int valeur;
+            if ((txt.Text != null) && (txt.Text.Trim() != "") && (!int.TryParse(txt.Text, out valeur) || valeur > m_maxVu))
             {
                 txt.Text = "";
                 SetPastillePlay(null, false, "presse");
