@@ -203,7 +203,8 @@ namespace EVVOTIX.UI
             }
             // Numbers above Race.Par are cleared. With Race.Par at 16, "17" is rejected and "16"
             // is kept.
-            if (sorcheval.Text != null && sorcheval.Text.Trim() != "" && Convert.ToInt32(sorcheval.Text) > Race.Par)
+            int numero;
+            if (sorcheval.Text != null && sorcheval.Text.Trim() != "" && (!int.TryParse(sorcheval.Text, out numero) || numero > Race.Par))
             {
                 sorcheval.Text = "";
                 e.Handled = true;
