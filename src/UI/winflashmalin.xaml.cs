@@ -143,7 +143,8 @@ namespace EVVOTIX.UI
             // Any change around the favourites makes the current flash stale, so it is cleared.
             ResetProposition();
 
-            if (tbox.Text != null && tbox.Text.IndexOfAny("01234".ToCharArray()) == -1 || Convert.ToInt32(tbox.Text) > 4)
+            int nombre;
+            if (tbox.Text != null && tbox.Text.IndexOfAny("01234".ToCharArray()) == -1 || !int.TryParse(tbox.Text, out nombre) || nombre > 4)
             {
                 tbox.Text = "0";
                 return;
@@ -155,7 +156,8 @@ namespace EVVOTIX.UI
             TextBox tbox = (TextBox)sender;
             ResetProposition();
 
-            if (tbox.Text != null && tbox.Text.IndexOfAny("012345".ToCharArray()) == -1 || Convert.ToInt32(tbox.Text) > 5)
+            int nombre;
+            if (tbox.Text != null && tbox.Text.IndexOfAny("012345".ToCharArray()) == -1 || !int.TryParse(tbox.Text, out nombre) || nombre > 5)
             {
                 tbox.Text = "0";
                 return;
@@ -239,7 +241,8 @@ namespace EVVOTIX.UI
             }
             // A tip has to be one of the horses currently in the flash. This is why the tip boxes
             // stay locked until a draw fills the flash.
-            if (tbox.Text != null && tbox.Text.Trim() != "" && !isTuyoInFlash(Convert.ToByte(tbox.Text)))
+            byte tuyo;
+            if (tbox.Text != null && tbox.Text.Trim() != "" && (!byte.TryParse(tbox.Text, out tuyo) || !isTuyoInFlash(tuyo)))
             {
                 AfficheAlertBadTuyau();
                 tbox.Text = "";
@@ -329,7 +332,8 @@ namespace EVVOTIX.UI
                 return;
             }
 
-            if (tbox.Text != null && tbox.Text.Trim() != "" && Convert.ToInt32(tbox.Text) > m_partant)
+            byte numFlash;
+            if (tbox.Text != null && tbox.Text.Trim() != "" && (!byte.TryParse(tbox.Text, out numFlash) || numFlash > m_partant))
             {
                 tbox.Text = "";
                 e.Handled = true;
@@ -530,17 +534,17 @@ namespace EVVOTIX.UI
         private void TSlider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
             double increment = 1.0;
-            // Snaps the thumb to a whole value. The box count below follows e.NewValue: for
+            // Snaps the thumb to a whole value. The box count below follows the snapped value: for
             // example, 2.0 shows the first two tip boxes.
             double newStep = Math.Round((e.NewValue / increment));
 
             TSlider.Value = (newStep * increment);
 
-            txtTuyo1.Visibility = e.NewValue >= 1 ? Visibility.Visible : Visibility.Hidden;
-            txtTuyo2.Visibility = e.NewValue >= 2 ? Visibility.Visible : Visibility.Hidden;
-            txtTuyo3.Visibility = e.NewValue >= 3 ? Visibility.Visible : Visibility.Hidden;
-            txtTuyo4.Visibility = e.NewValue >= 4 ? Visibility.Visible : Visibility.Hidden;
-            txtTuyo5.Visibility = e.NewValue >= 5 ? Visibility.Visible : Visibility.Hidden;
+            txtTuyo1.Visibility = newStep >= 1 ? Visibility.Visible : Visibility.Hidden;
+            txtTuyo2.Visibility = newStep >= 2 ? Visibility.Visible : Visibility.Hidden;
+            txtTuyo3.Visibility = newStep >= 3 ? Visibility.Visible : Visibility.Hidden;
+            txtTuyo4.Visibility = newStep >= 4 ? Visibility.Visible : Visibility.Hidden;
+            txtTuyo5.Visibility = newStep >= 5 ? Visibility.Visible : Visibility.Hidden;
 
             // Chooses singular or plural wording for one tip against several. 0 hides the label.
             if (e.NewValue > 1)
@@ -566,11 +570,11 @@ namespace EVVOTIX.UI
             // Same snapping as TSlider. Changing how many horses are excluded invalidates the
             // flash, so tips are locked again.
             outSlider.Value = (newStep * increment);
-            txtout1.Visibility = e.NewValue >= 1 ? Visibility.Visible : Visibility.Hidden;
-            txtout2.Visibility = e.NewValue >= 2 ? Visibility.Visible : Visibility.Hidden;
-            txtout3.Visibility = e.NewValue >= 3 ? Visibility.Visible : Visibility.Hidden;
-            txtout4.Visibility = e.NewValue >= 4 ? Visibility.Visible : Visibility.Hidden;
-            txtout5.Visibility = e.NewValue >= 5 ? Visibility.Visible : Visibility.Hidden;
+            txtout1.Visibility = newStep >= 1 ? Visibility.Visible : Visibility.Hidden;
+            txtout2.Visibility = newStep >= 2 ? Visibility.Visible : Visibility.Hidden;
+            txtout3.Visibility = newStep >= 3 ? Visibility.Visible : Visibility.Hidden;
+            txtout4.Visibility = newStep >= 4 ? Visibility.Visible : Visibility.Hidden;
+            txtout5.Visibility = newStep >= 5 ? Visibility.Visible : Visibility.Hidden;
             blocageTuyau();
         }
 
@@ -601,7 +605,8 @@ namespace EVVOTIX.UI
                 return;
             }
             // The upper bound here is Race.Par, not m_partant.
-            if (tbox.Text != null && tbox.Text.Trim() != "" && Convert.ToInt32(tbox.Text) > OUTSIDER.BusinessFacade.Course.Race.Par)
+            int numHS;
+            if (tbox.Text != null && tbox.Text.Trim() != "" && (!int.TryParse(tbox.Text, out numHS) || numHS > OUTSIDER.BusinessFacade.Course.Race.Par))
             {
                 tbox.Text = "";
                 e.Handled = true;
@@ -1222,7 +1227,8 @@ namespace EVVOTIX.UI
                 return;
             }
             // The upper bound here is Race.Par.
-            if (tbox.Text != null && tbox.Text.Trim() != "" && Convert.ToInt32(tbox.Text) > OUTSIDER.BusinessFacade.Course.Race.Par)
+            int numHS;
+            if (tbox.Text != null && tbox.Text.Trim() != "" && (!int.TryParse(tbox.Text, out numHS) || numHS > OUTSIDER.BusinessFacade.Course.Race.Par))
             {
                 tbox.Text = "";
                 e.Handled = true;
