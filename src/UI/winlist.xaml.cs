@@ -166,13 +166,14 @@ namespace EVVOTIX.UI
         {
             // The round trip through DateTime puts the text in the short-date format that
             // SuppDateInList compares against.
-            l_DateCourse = Convert.ToDateTime(((ListBox)sender).SelectedValue).ToShortDateString();
-            l_IDCourse = BLL.CommonServices.BigService.CreateIDCourse(Convert.ToDateTime(l_DateCourse));
+            string l_date = Convert.ToDateTime(((ListBox)sender).SelectedValue).ToShortDateString();
+            int l_id = BLL.CommonServices.BigService.CreateIDCourse(Convert.ToDateTime(l_date));
             if (m_choi == 'C')
             {
                 try
                 {
-                    m_course = await DataService.GetCourseAsync(l_IDCourse);
+                    m_course = await DataService.GetCourseAsync(l_id);
+                    l_DateCourse = l_date; l_IDCourse = l_id;
                     // A null name means the server has no card for that date yet. Nothing is saved
                     // and the date stays in the list.
                     if (m_course.NomCourse == null)
@@ -214,7 +215,8 @@ namespace EVVOTIX.UI
             {// ARRIVEE
                 try
                 {
-                    m_arriv = await DataService.GetArrivAsync(l_IDCourse);
+                    m_arriv = await DataService.GetArrivAsync(l_id);
+                    l_DateCourse = l_date; l_IDCourse = l_id;
                     // An empty or blank result counts as not yet published.
                     if (m_arriv.Arrivee == null || m_arriv.Arrivee.Trim() == "")
                     {
@@ -242,17 +244,19 @@ namespace EVVOTIX.UI
             // are not on the server, or that fail, are skipped silently and stay listed.
             foreach (string l_dateCourse in Manquant.Items.Cast<string>().ToList())
             {
-                // These fields are shared with the double-click handler and are read by
-                // RecRaceLocal and RecArriveLocal, so they must be set before those calls.
-                l_DateCourse = Convert.ToDateTime(l_dateCourse).ToShortDateString();
-                l_IDCourse = BLL.CommonServices.BigService.CreateIDCourse(Convert.ToDateTime(l_DateCourse));
+                // l_DateCourse and l_IDCourse are shared with the double-click handler and are read
+                // by RecRaceLocal and RecArriveLocal, so they are set after each await, just before
+                // those calls.
+                string l_date = Convert.ToDateTime(l_dateCourse).ToShortDateString();
+                int l_id = BLL.CommonServices.BigService.CreateIDCourse(Convert.ToDateTime(l_date));
                 // m_choi is read again for every date, so switching the radio button during a run
                 // changes the mode for the dates still to come.
                 if (m_choi == 'C')
                 {
                     try
                     {
-                        m_course = await DataService.GetCourseAsync(l_IDCourse);
+                        m_course = await DataService.GetCourseAsync(l_id);
+                        l_DateCourse = l_date; l_IDCourse = l_id;
                         if (m_course.NomCourse == null)
                         {continue; }
                         else
@@ -272,7 +276,8 @@ namespace EVVOTIX.UI
                 {// ARRIVEE
                     try
                     {
-                        m_arriv = await DataService.GetArrivAsync(l_IDCourse);
+                        m_arriv = await DataService.GetArrivAsync(l_id);
+                        l_DateCourse = l_date; l_IDCourse = l_id;
                         if (m_arriv.Arrivee == null || m_arriv.Arrivee.Trim() == "")
                         {continue;}
                     }
