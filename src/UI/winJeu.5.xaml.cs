@@ -392,8 +392,9 @@ namespace EVVOTIX.UI
             {
                 string _tempo = "";
                 // Keeps the range ascending. For example, 5 then 2 becomes 2 then 5. It only runs
-                // when both boxes are filled, and Convert.ToInt32 throws on non-numeric text.
-                if (txtVisionProXEt.Text != "" && txtVisionProX.Text != "" && Convert.ToInt32(txtVisionProXEt.Text) < Convert.ToInt32(txtVisionProX.Text))
+                // when both boxes hold whole numbers.
+                int valeurEt, valeur;
+                if (txtVisionProXEt.Text != "" && txtVisionProX.Text != "" && int.TryParse(txtVisionProXEt.Text, out valeurEt) && int.TryParse(txtVisionProX.Text, out valeur) && valeurEt < valeur)
                 {
                     _tempo = txtVisionProXEt.Text;
                     txtVisionProXEt.Text = txtVisionProX.Text;
