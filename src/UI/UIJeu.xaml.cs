@@ -438,8 +438,8 @@ namespace EVVOTIX.UI
                 return;
             }
 
-            // This rejects text with no digit at all before Convert.ToInt32 runs below. Text that
-            // mixes digits and other characters still reaches that conversion.
+            // This rejects text with no digit at all. Text that mixes digits and other characters
+            // is rejected below.
             if (textbox.Text != null && textbox.Text.IndexOfAny(new[] {'0', '1', '2', '3', '4', '5', '6', '7', '8', '9'}) ==
                 -1)
             {
@@ -453,7 +453,8 @@ namespace EVVOTIX.UI
 
             // A number equal to Race.Par is accepted and only a larger one is rejected. With
             // Race.Par at 16, "16" stays and "17" is cleared.
-            if (textbox.Text != null && textbox.Text.Trim() != string.Empty && Convert.ToInt32(textbox.Text) > Race.Par)
+            int numero;
+            if (textbox.Text != null && textbox.Text.Trim() != string.Empty && (!int.TryParse(textbox.Text, out numero) || numero > Race.Par))
             {
                 textbox.Text = "";
                 BigService.ToWhiteTextZone(textbox);
