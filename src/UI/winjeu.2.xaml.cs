@@ -65,10 +65,10 @@ namespace EVVOTIX.UI
 				m_paramProno[b3] = 0;
 			}
 			Combinaison.InitTabTuyo();
-			string error = "";
+			string arrivee = "";
 			// lesciter is indexed by runner number from 1 up to m_partant, so it needs at least
 			// m_partant + 1 entries.
-			lesciter = DataCourse.GetCitationOfOneCource(l_dateCourse.Year, l_dateCourse.Month, l_dateCourse.Day, out error);
+			lesciter = DataCourse.GetCitationOfOneCource(l_dateCourse.Year, l_dateCourse.Month, l_dateCourse.Day, out arrivee);
 			for (byte b4 = 1; b4 <= m_partant; b4 = (byte)(b4 + 1))
 			{
 				switch (lesciter[(int)b4])
