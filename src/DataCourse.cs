@@ -963,7 +963,7 @@ public class DataCourse
                 p_cite[Convert.ToByte(rdr[7].ToString())]++;
 
                 // The arrival kept is the one from the last tipster query that returned a row.
-                arriv = rdr[8] == DBNull.Value ? "" : rdr[8].ToString().ToString().TrimStart().TrimEnd();
+                arriv = rdr[8] == DBNull.Value ? "" : rdr[8].ToString().TrimStart().TrimEnd();
             }
 
             rdr.Close();
@@ -1003,7 +1003,7 @@ public class DataCourse
                 p_cite[Convert.ToByte(rdr[6].ToString())]++;
                 p_cite[Convert.ToByte(rdr[7].ToString())]++;
 
-                arriv = rdr[8] == DBNull.Value ? "" : rdr[8].ToString().ToString().TrimStart().TrimEnd();
+                arriv = rdr[8] == DBNull.Value ? "" : rdr[8].ToString().TrimStart().TrimEnd();
             }
 
             rdr.Close();
