@@ -1238,7 +1238,8 @@ public class DataCourse
     /// For each race, counts how many of the 15 tipsters listed every horse of the first 3 (T), 4
     /// (Q) or 5 (any other letter) finishers among their 8 picks, in any order. Stats[k] is the
     /// number of races where exactly k tipsters did so. Since k runs from 0 to 15, the array has 16
-    /// slots. TotCourse counts every selected race, including races without an arrival.
+    /// slots. TotCourse counts every selected race, including races without an arrival, which
+    /// are scored against no finisher.
     /// </summary>
     public static Stat Data_GetStatCombienOf15(string p_Jeu)
     {
@@ -1287,15 +1288,13 @@ public class DataCourse
             p_query = "select Arrivee, DateCourse from Courses";
         }
 
-        int[] arr = new int[5];
-
         string s_prono;
         string[] TempString;
         OleDbDataReader rdr = CreateCommand(p_query, cnn, p_params).ExecuteReader();
         while (rdr.Read())
         {
             tot++;
-
+            int[] arr = new int[5];
 
             s_prono = rdr["Arrivee"] == DBNull.Value ? "" : rdr["Arrivee"].ToString().TrimStart().TrimEnd();
 

@@ -110,5 +110,17 @@ namespace PELVONIA_V3.Tests
 
             Assert.Equal("S55", Pelvonia.BLL.Combinaison.Simulator.CalculSimulCombi(Jeu.TIERCE, TestRaces.Id(Feb3), new byte[] { 14, 15, 16, 0, 0 }));
         }
+
+        [Fact]
+        public void TipstersHoldingTheFirstThreeAreCountedPerRace()
+        {
+            // Tipsters 1 and 12 to 15 list horses 1, 2 and 3; the race without its arrival, read
+            // after it, is scored against no finisher.
+            TestRaces.Record(Feb3, "1 2 3 4 5");
+            TestRaces.Record(Feb12);
+
+            OUTSIDER.BusinessFacade.Course.Stat stat = DataCourse.Data_GetStatCombienOf15("T22023");
+            Assert.Equal((2, 1d, 1d), (stat.TotCourse, stat.Stats[5], stat.Stats[0]));
+        }
     }
 }
