@@ -122,9 +122,11 @@ namespace PELVONIA_V3.Tests
             Assert.Equal(Combinaison.GetNbrCombiInGroupes(Jeu.TIERCE)[4], Valider(Combinaison.ModuleElimine.MORECITE, () => Combinaison.EliminateurMoreCite(Jeu.TIERCE, groupes, CourseManager.getPoints(Race.Par))));
             Combinaison.AnnuleElimination(Jeu.TIERCE, Combinaison.GetAffectationRang(Jeu.TIERCE, Combinaison.ModuleElimine.MORECITE));
 
-            // Every band but the cheapest: costs between two bands (200 to 201...) stay.
-            bool[] bandes = { false, true, true, true, true };
-            Assert.Equal(560 - Combinaison.GetNbrCombiInSimul(Jeu.TIERCE)[0], Valider(Combinaison.ModuleElimine.SIMUL, () => Combinaison.EliminateurSimul(Jeu.TIERCE, bandes)));
+            // The cheapest band alone: a cost between two bounds (200.5 for horses 1, 4, 12) is in
+            // the next band, so it goes.
+            bool[] bandes = { true, false, false, false, false };
+            Assert.Equal(560, Combinaison.GetNbrCombiInSimul(Jeu.TIERCE).Sum());
+            Assert.Equal(Combinaison.GetNbrCombiInSimul(Jeu.TIERCE)[0], Valider(Combinaison.ModuleElimine.SIMUL, () => Combinaison.EliminateurSimul(Jeu.TIERCE, bandes)));
         }
 
         [Fact]

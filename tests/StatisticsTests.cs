@@ -109,6 +109,8 @@ namespace PELVONIA_V3.Tests
             TestRaces.Record(Feb3);
 
             Assert.Equal("S55", Pelvonia.BLL.Combinaison.Simulator.CalculSimulCombi(Jeu.TIERCE, TestRaces.Id(Feb3), new byte[] { 14, 15, 16, 0, 0 }));
+            // 3.5 x 7 + 8.5 x 8 + 13.5 x 8 = 200.5, between the S90 and S75 bounds.
+            Assert.Equal("S75", Pelvonia.BLL.Combinaison.Simulator.CalculSimulCombi(Jeu.TIERCE, TestRaces.Id(Feb3), new byte[] { 3, 8, 13, 0, 0 }));
         }
 
         [Fact]

@@ -1154,13 +1154,13 @@ namespace OUTSIDER.BusinessFacade.Combinaison
                         ctotal = Simulator.calculCoutOneCombi(p_jeu, lacombit[g, 1], lacombit[g, 2], lacombit[g, 3], 0, 0);
                         if (ctotal <= 200)
                             nbrcombi1++;
-                        if (ctotal >= 201 && ctotal <= 300)
+                        if (ctotal > 200 && ctotal <= 300)
                             nbrcombi2++;
-                        if (ctotal >= 301 && ctotal <= 400)
+                        if (ctotal > 300 && ctotal <= 400)
                             nbrcombi3++;
-                        if (ctotal >= 401 && ctotal <= 500)
+                        if (ctotal > 400 && ctotal <= 500)
                             nbrcombi4++;
-                        if (ctotal >= 501)
+                        if (ctotal > 500)
                             quelcout++;
                     }
                     break;
@@ -1170,13 +1170,13 @@ namespace OUTSIDER.BusinessFacade.Combinaison
                         ctotal = Simulator.calculCoutOneCombi(p_jeu, lacombiq[g, 1], lacombiq[g, 2], lacombiq[g, 3], lacombiq[g, 4], 0);
                         if (ctotal <= 300)
                             nbrcombi1++;
-                        if (ctotal >= 301 && ctotal <= 400)
+                        if (ctotal > 300 && ctotal <= 400)
                             nbrcombi2++;
-                        if (ctotal >= 401 && ctotal <= 500)
+                        if (ctotal > 400 && ctotal <= 500)
                             nbrcombi3++;
-                        if (ctotal >= 501 && ctotal <= 600)
+                        if (ctotal > 500 && ctotal <= 600)
                             nbrcombi4++;
-                        if (ctotal >= 601)
+                        if (ctotal > 600)
                             quelcout++;
                     }
                     break;
@@ -1186,13 +1186,13 @@ namespace OUTSIDER.BusinessFacade.Combinaison
                         ctotal = Simulator.calculCoutOneCombi(p_jeu, lacombik[g, 1], lacombik[g, 2], lacombik[g, 3], lacombik[g, 4], lacombik[g, 5]);
                         if (ctotal <= 300)
                             nbrcombi1++;
-                        if (ctotal >= 301 && ctotal <= 400)
+                        if (ctotal > 300 && ctotal <= 400)
                             nbrcombi2++;
-                        if (ctotal >= 401 && ctotal <= 600)
+                        if (ctotal > 400 && ctotal <= 600)
                             nbrcombi3++;
-                        if (ctotal >= 601 && ctotal <= 700)
+                        if (ctotal > 600 && ctotal <= 700)
                             nbrcombi4++;
-                        if (ctotal >= 701)
+                        if (ctotal > 700)
                             quelcout++;
                     }
                     break;
@@ -2390,8 +2390,8 @@ namespace OUTSIDER.BusinessFacade.Combinaison
         {
             // As with groups, nothing is eliminated when no cost band is ticked. Bands differ by
             // game. Tierce: ≤200, 201-300, 301-400, 401-500, ≥501. Quarte: ≤300, 301-400, 401-500,
-            // 501-600, ≥601. Quinte: ≤300, 301-400, 401-600, 601-700, ≥701. p_tabChoixSim needs
-            // five entries.
+            // 501-600, ≥601. Quinte: ≤300, 301-400, 401-600, 601-700, ≥701. Each band starts just
+            // above the previous upper bound. p_tabChoixSim needs five entries.
             int tot = 0;
             double ctotal = 0;
             foreach (bool boup in p_tabChoixSim)
@@ -2406,17 +2406,17 @@ namespace OUTSIDER.BusinessFacade.Combinaison
                         ctotal = Simulator.calculCoutOneCombi(p_jeu, lacombit[g, 1], lacombit[g, 2], lacombit[g, 3], 0, 0);
                         if (tot > 0)
                         {
-                            // Band bounds step in whole numbers while the cost is a double, so a
-                            // cost such as 200.5 falls in no band and is not marked here.
+                            // Each band starts just above the previous upper bound, so a cost
+                            // such as 200.5 falls in the 201-300 band.
                             if (p_tabChoixSim[0] == false && ctotal <= 200)
                                 ElimineCombiSimul(g, p_jeu);
-                            if (p_tabChoixSim[1] == false && ctotal >= 201 && ctotal <= 300)
+                            if (p_tabChoixSim[1] == false && ctotal > 200 && ctotal <= 300)
                                 ElimineCombiSimul(g, p_jeu);
-                            if (p_tabChoixSim[2] == false && ctotal >= 301 && ctotal <= 400)
+                            if (p_tabChoixSim[2] == false && ctotal > 300 && ctotal <= 400)
                                 ElimineCombiSimul(g, p_jeu);
-                            if (p_tabChoixSim[3] == false && ctotal >= 401 && ctotal <= 500)
+                            if (p_tabChoixSim[3] == false && ctotal > 400 && ctotal <= 500)
                                 ElimineCombiSimul(g, p_jeu);
-                            if (p_tabChoixSim[4] == false && ctotal >= 501)
+                            if (p_tabChoixSim[4] == false && ctotal > 500)
                                 ElimineCombiSimul(g, p_jeu);
                         }
                     }
@@ -2429,13 +2429,13 @@ namespace OUTSIDER.BusinessFacade.Combinaison
                         {
                             if (p_tabChoixSim[0] == false && ctotal <= 300)
                                 ElimineCombiSimul(g, p_jeu);
-                            if (p_tabChoixSim[1] == false && ctotal >= 301 && ctotal <= 400)
+                            if (p_tabChoixSim[1] == false && ctotal > 300 && ctotal <= 400)
                                 ElimineCombiSimul(g, p_jeu);
-                            if (p_tabChoixSim[2] == false && ctotal >= 401 && ctotal <= 500)
+                            if (p_tabChoixSim[2] == false && ctotal > 400 && ctotal <= 500)
                                 ElimineCombiSimul(g, p_jeu);
-                            if (p_tabChoixSim[3] == false && ctotal >= 501 && ctotal <= 600)
+                            if (p_tabChoixSim[3] == false && ctotal > 500 && ctotal <= 600)
                                 ElimineCombiSimul(g, p_jeu);
-                            if (p_tabChoixSim[4] == false && ctotal >= 601)
+                            if (p_tabChoixSim[4] == false && ctotal > 600)
                                 ElimineCombiSimul(g, p_jeu);
                         }
                     }
@@ -2448,13 +2448,13 @@ namespace OUTSIDER.BusinessFacade.Combinaison
                         {
                             if (p_tabChoixSim[0] == false && ctotal <= 300)
                                 ElimineCombiSimul(g, p_jeu);
-                            if (p_tabChoixSim[1] == false && ctotal >= 301 && ctotal <= 400)
+                            if (p_tabChoixSim[1] == false && ctotal > 300 && ctotal <= 400)
                                 ElimineCombiSimul(g, p_jeu);
-                            if (p_tabChoixSim[2] == false && ctotal >= 401 && ctotal <= 600)
+                            if (p_tabChoixSim[2] == false && ctotal > 400 && ctotal <= 600)
                                 ElimineCombiSimul(g, p_jeu);
-                            if (p_tabChoixSim[3] == false && ctotal >= 601 && ctotal <= 700)
+                            if (p_tabChoixSim[3] == false && ctotal > 600 && ctotal <= 700)
                                 ElimineCombiSimul(g, p_jeu);
-                            if (p_tabChoixSim[4] == false && ctotal >= 701)
+                            if (p_tabChoixSim[4] == false && ctotal > 700)
                                 ElimineCombiSimul(g, p_jeu);
                         }
                     }

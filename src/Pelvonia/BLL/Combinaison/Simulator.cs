@@ -182,8 +182,8 @@ namespace Pelvonia.BLL.Combinaison
             }
 
 
-            // An empty rating, from a cost that falls between two bands, matches no case and is
-            // not counted. Counts are bytes and at most 56 here, so they cannot wrap.
+            // Every cost falls in one band. Counts are bytes and at most 56 here, so they cannot
+            // wrap.
             foreach (string perf in listePerf)
             {
                 switch (perf)
@@ -424,42 +424,41 @@ namespace Pelvonia.BLL.Combinaison
             switch(p_jeu)
             {
                 case Jeu.TIERCE:
-                    // Each lower bound is one above the previous upper bound. A cost strictly
-                    // between them, such as 200.5, matches no test and leaves the result empty.
-                    // Any other game value also returns an empty string.
+                    // Each band starts just above the previous upper bound, so a cost such as
+                    // 200.5 rates S75. Any other game value returns an empty string.
                     if (cout <= 200.0)
                         perfs = "S90";
-                    if (cout >= 201.0 && cout <= 300.0)
+                    if (cout > 200.0 && cout <= 300.0)
                         perfs = "S75";
-                    if (cout >= 301.0 && cout <= 400.0)
+                    if (cout > 300.0 && cout <= 400.0)
                         perfs = "S55";
-                    if (cout >= 401.0 && cout <= 500.0)
+                    if (cout > 400.0 && cout <= 500.0)
                         perfs = "S20";
-                    if (cout >= 501.0)
+                    if (cout > 500.0)
                         perfs = "S03";
                     break;
                 case Jeu.QUARTE:
                     if (cout <= 300.0)
                         perfs = "S90";
-                    if (cout >= 301.0 && cout <= 400.0)
+                    if (cout > 300.0 && cout <= 400.0)
                         perfs = "S75";
-                    if (cout >= 401.0 && cout <= 500.0)
+                    if (cout > 400.0 && cout <= 500.0)
                         perfs = "S55";
-                    if (cout >= 501.0 && cout <= 600.0)
+                    if (cout > 500.0 && cout <= 600.0)
                         perfs = "S20";
-                    if (cout >= 601.0)
+                    if (cout > 600.0)
                         perfs = "S03";
                     break;
                 case Jeu.QUINTE:
                     if (cout <= 300.0)
                         perfs = "S90";
-                    if (cout >= 301.0 && cout <= 400.0)
+                    if (cout > 300.0 && cout <= 400.0)
                         perfs = "S75";
-                    if (cout >= 401.0 && cout <= 600.0)
+                    if (cout > 400.0 && cout <= 600.0)
                         perfs = "S55";
-                    if (cout >= 601.0 && cout <= 700.0)
+                    if (cout > 600.0 && cout <= 700.0)
                         perfs = "S20";
-                    if (cout >= 701.0)
+                    if (cout > 700.0)
                         perfs = "S03";
                     break;
             }
@@ -480,37 +479,37 @@ namespace Pelvonia.BLL.Combinaison
                 case Jeu.TIERCE:
                     if (cout <= 200.0)
                         perfs = "S90";
-                    if (cout >= 201.0 && cout <= 300.0)
+                    if (cout > 200.0 && cout <= 300.0)
                         perfs = "S75";
-                    if (cout >= 301.0 && cout <= 400.0)
+                    if (cout > 300.0 && cout <= 400.0)
                         perfs = "S55";
-                    if (cout >= 401.0 && cout <= 500.0)
+                    if (cout > 400.0 && cout <= 500.0)
                         perfs = "S20";
-                    if (cout >= 501.0)
+                    if (cout > 500.0)
                         perfs = "S03";
                     break;
                 case Jeu.QUARTE:
                     if (cout <= 300.0)
                         perfs = "S90";
-                    if (cout >= 301.0 && cout <= 400.0)
+                    if (cout > 300.0 && cout <= 400.0)
                         perfs = "S75";
-                    if (cout >= 401.0 && cout <= 500.0)
+                    if (cout > 400.0 && cout <= 500.0)
                         perfs = "S55";
-                    if (cout >= 501.0 && cout <= 600.0)
+                    if (cout > 500.0 && cout <= 600.0)
                         perfs = "S20";
-                    if (cout >= 601.0)
+                    if (cout > 600.0)
                         perfs = "S03";
                     break;
                 case Jeu.QUINTE:
                     if (cout <= 300.0)
                         perfs = "S90";
-                    if (cout >= 301.0 && cout <= 400.0)
+                    if (cout > 300.0 && cout <= 400.0)
                         perfs = "S75";
-                    if (cout >= 401.0 && cout <= 600.0)
+                    if (cout > 400.0 && cout <= 600.0)
                         perfs = "S55";
-                    if (cout >= 601.0 && cout <= 700.0)
+                    if (cout > 600.0 && cout <= 700.0)
                         perfs = "S20";
-                    if (cout >= 701.0)
+                    if (cout > 700.0)
                         perfs = "S03";
                     break;
             }
