@@ -245,11 +245,16 @@ namespace EVVOTIX.Statistics
                     arrayIndices = DataCourse.GetIndices(idcourse);
 
                     pronoUDAST = DataCourse.GetAllPronosOneRaceInGrille(idcourse, out strArrivee);
-                    // A race with no arrival adds nothing to the returned list and does not
-                    // advance the progress bar. The chart index in AddChart then drifts away from
-                    // the day number for every later race.
+                    // A race with no arrival is a miss, as one whose arrival reads 0 below: it adds
+                    // 0 and advances the progress bar, so the chart index in AddChart stays on the
+                    // day number.
                     if (strArrivee == "")
+                    {
+                        performances_p.Add(0);
+                        Pbar.Dispatcher.Invoke(() => Pbar.Value = Pbar.Value + 1,
+                                                System.Windows.Threading.DispatcherPriority.Background);
                         continue;
+                    }
                     uDAST = BigService.ConvertArrivToByte(strArrivee);
                     // Takes the eight horses from the first prediction line only. Convert.ToByte
                     // throws if a cell is not a number from 0 to 255.
@@ -470,7 +475,12 @@ namespace EVVOTIX.Statistics
 
                     pronoUDAST = DataCourse.GetAllPronosOneRaceInGrille(idcourse, out strArrivee);
                     if (strArrivee == "")
+                    {
+                        performances_p.Add(0);
+                        Pbar.Dispatcher.Invoke(() => Pbar.Value = Pbar.Value + 1,
+                                                System.Windows.Threading.DispatcherPriority.Background);
                         continue;
+                    }
                     uDAST = BigService.ConvertArrivToByte(strArrivee);
                     teamUDAST[0] = Convert.ToByte(pronoUDAST[0, 0]);
                     teamUDAST[1] = Convert.ToByte(pronoUDAST[0, 1]);
@@ -670,7 +680,12 @@ namespace EVVOTIX.Statistics
 
                     pronoUDAST = DataCourse.GetAllPronosOneRaceInGrille(idcourse, out strArrivee);
                     if (strArrivee == "")
+                    {
+                        performances_p.Add(0);
+                        Pbar.Dispatcher.Invoke(() => Pbar.Value = Pbar.Value + 1,
+                                                System.Windows.Threading.DispatcherPriority.Background);
                         continue;
+                    }
                     uDAST = BigService.ConvertArrivToByte(strArrivee);
                     teamUDAST[0] = Convert.ToByte(pronoUDAST[0, 0]);
                     teamUDAST[1] = Convert.ToByte(pronoUDAST[0, 1]);

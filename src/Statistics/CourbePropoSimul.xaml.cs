@@ -293,10 +293,15 @@ namespace EVVOTIX.Statistics
                     DataCourse.GetAllPronosOneRaceInGrille(
                         idcouse,
                         out ordreArrivTransform);
-                // With no arrival order the race is skipped: nothing is added to the returned list
-                // and the progress bar is not advanced.
+                // A race with no arrival order is a miss, as one whose arrival reads 0 below: it
+                // adds 0 and advances the progress bar, so the curve stays on the day number.
                 if (ordreArrivTransform == "")
                 {
+                    lstPerfsReel.Add(0);
+                    Pbar.Dispatcher.Invoke(
+                        new Action(() => Pbar.Value++),
+                        System.Windows.Threading
+                            .DispatcherPriority.Background);
                     continue;
                 }
 
@@ -521,6 +526,11 @@ namespace EVVOTIX.Statistics
                         out ordreArrivTransform);
                 if (ordreArrivTransform == "")
                 {
+                    lstPerfsReel.Add(0);
+                    Pbar.Dispatcher.Invoke(
+                        new Action(() => Pbar.Value++),
+                        System.Windows.Threading
+                            .DispatcherPriority.Background);
                     continue;
                 }
 
@@ -728,6 +738,11 @@ namespace EVVOTIX.Statistics
                         out ordreArrivTransform);
                 if (ordreArrivTransform == "")
                 {
+                    lstPerfsReel.Add(0);
+                    Pbar.Dispatcher.Invoke(
+                        new Action(() => Pbar.Value++),
+                        System.Windows.Threading
+                            .DispatcherPriority.Background);
                     continue;
                 }
 
