@@ -15,8 +15,7 @@ namespace EVVOTIX.UI
         /// <summary>
         /// Returns true only when every visible entry box on the screen holds text and the fav and
         /// toc rank boxes are within the current bet's limit. No check stops early, so every box is
-        /// evaluated. A rank box that throws on parsing therefore raises an exception even if an
-        /// earlier box was already empty.
+        /// evaluated.
         /// </summary>
         private bool IsGoodSaisie()
         {
@@ -149,8 +148,8 @@ namespace EVVOTIX.UI
         }
 
         /// <summary>
-        /// Counts the unfilled visible boxes in one zone and its rank boxes that exceed the limit
-        /// for the current bet. pro1 to pro4, txtVision and txtVisionEt are dereferenced, so they
+        /// Counts the unfilled visible boxes in one zone and its rank boxes that are not a number
+        /// within the limit for the current bet. pro1 to pro4, txtVision and txtVisionEt are dereferenced, so they
         /// must be non-null. Hidden boxes never count, whatever their text.
         /// </summary>
         private byte VerifBadZone(TextBox pro1, TextBox pro2, TextBox pro3, TextBox pro4, TextBox pro5, TextBox pro6, TextBox pro7, TextBox pro8, TextBox txtVision,
@@ -172,17 +171,15 @@ namespace EVVOTIX.UI
             if ((txtVision.IsVisible == true && txtVision.Text == null) || (txtVision.IsVisible == true && txtVision.Text == "")) nbBadText++;
             if ((txtVisionEt.IsVisible == true && txtVisionEt.Text == null) || (txtVisionEt.IsVisible == true && txtVisionEt.Text == "")) nbBadText++;
 
-            // The empty text is skipped here because it was already counted above, and
-            // Convert.ToByte("") would throw instead of returning a count.
+            // The empty text is skipped here because it was already counted above.
+            byte rang;
             if (txtVision.IsVisible == true && txtVision.Text != "")
             {
                 // The rank limit depends on the bet type: 3 for tiercé, 4 for
                 // quarté, 5 for quinté, and 3 for any other bet. For example, under QUARTE "4"
-                // passes and "5" counts as bad, and "0" always passes. Convert.ToByte throws
-                // FormatException for text that isn't digits and OverflowException for values
-                // outside 0..255, so that text raises an exception out of this method instead of
-                // being counted.
-                if (Convert.ToByte(txtVision.Text) > (CourseManager.Pari == Jeu.TIERCE ? 3 : CourseManager.Pari == Jeu.QUARTE ? 4 : CourseManager.Pari == Jeu.QUINTE ? 5 : 3))
+                // passes and "5" counts as bad, and "0" always passes. Text that is not a number
+                // from 0 to 255 counts as bad too.
+                if (!byte.TryParse(txtVision.Text, out rang) || rang > (CourseManager.Pari == Jeu.TIERCE ? 3 : CourseManager.Pari == Jeu.QUARTE ? 4 : CourseManager.Pari == Jeu.QUINTE ? 5 : 3))
                 {
                     nbBadText++;
                 }
@@ -193,7 +190,7 @@ namespace EVVOTIX.UI
             // adds at most 2 over-limit counts.
             if (txtVisionEt.IsVisible == true && txtVisionEt.Text != "")
             {
-                if (Convert.ToByte(txtVisionEt.Text) > (CourseManager.Pari == Jeu.TIERCE ? 3 : CourseManager.Pari == Jeu.QUARTE ? 4 : CourseManager.Pari == Jeu.QUINTE ? 5 : 3))
+                if (!byte.TryParse(txtVisionEt.Text, out rang) || rang > (CourseManager.Pari == Jeu.TIERCE ? 3 : CourseManager.Pari == Jeu.QUARTE ? 4 : CourseManager.Pari == Jeu.QUINTE ? 5 : 3))
                 {
                     nbBadText++;
                 }
