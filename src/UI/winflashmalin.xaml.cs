@@ -903,11 +903,11 @@ namespace EVVOTIX.UI
             #region lot 3
             //On rempli ensuite avec le reste en commençant par le meilleur indice
 
-            Byte[] partit = new Byte[m_partant - 9];
+            Byte[] partit = new Byte[Math.Max(0, m_partant - 9)];
             int nb = 0;
             // Middle pool: after skipping the four favourites, only m_partant - 9 horses are
             // taken, so the five long shots are left out as well. For example, 16 runners give 7
-            // middle horses. Fewer than 9 runners make the array size negative.
+            // middle horses. Nine runners or fewer leave it empty.
             foreach (KeyValuePair<byte, double> cot in dictIndices.OrderBy(cot => cot.Value).Skip(4).Take(m_partant - 9))
             {
                 partit[nb] = cot.Key;
@@ -915,21 +915,21 @@ namespace EVVOTIX.UI
             }
 
             // Middle pool minus the excluded horses. For example, 16 runners and 2 excluded give
-            // 16 - (9 + 2) = 5 horses.
-            Byte[] partat = new Byte[m_partant - (9 + listout2.Count)];
+            // 16 - (9 + 2) = 5 horses, and never fewer than none.
+            Byte[] partat = new Byte[Math.Max(0, m_partant - (9 + listout2.Count))];
 
             Byte cptpar = 0;
-            // Keeps pool order and skips excluded horses. It stops once partat is full, so an
-            // excluded horse found later costs nothing.
+            // Keeps pool order and skips excluded horses. It stops once partat is full, before
+            // the first horse when it is empty, so an excluded horse found later costs nothing.
             for (int i = 0; i < m_partant - 9; i++)
             {
+                if (cptpar >= m_partant - (9 + listout2.Count))
+                    break;
                 if (!listout2.Contains(partit[i]))
                 {
                     partat[cptpar] = partit[i];
                     cptpar++;
                 }
-                if (cptpar >= m_partant - (9 + listout2.Count))
-                    break;
             }
             #endregion
 
@@ -949,7 +949,7 @@ namespace EVVOTIX.UI
             random = new Random();
             // With an empty middle pool, random.Next(0, 0) returns 0 and the loop below does not
             // run.
-            index = random.Next(0, m_partant - (9 + listout2.Count));
+            index = random.Next(0, Math.Max(0, m_partant - (9 + listout2.Count)));
             #region lot 4
             // Draws every horse of the middle pool once, in random order, from the first free
             // flash slot on, and stops at 8 in total. For example, 2 favourites and 1 long shot
