@@ -44,26 +44,35 @@ namespace EVVOTIX.UI
         {
             if (calendra.SelectedDate != null)
             {
-                if (m_tag == "C")
+                try
                 {
-                    m_course = await DataService.GetCourseAsync(l_IDCourse);
-                    if (m_course.NomCourse == null)
+                    if (m_tag == "C")
                     {
-                        lblError.Content = "La course n'est pas encore sur le serveur PELVONIA !";
+                        m_course = await DataService.GetCourseAsync(l_IDCourse);
+                        if (m_course.NomCourse == null)
+                        {
+                            lblError.Content = "La course n'est pas encore sur le serveur PELVONIA !";
+                        }
+                        else
+                        { RecRaceLocal(); }
                     }
                     else
-                    { RecRaceLocal(); }
+                    {
+                        m_arriv = await DataService.GetArrivAsync(l_IDCourse);
+                        // A blank result means the server has not published it yet.
+                        if (m_arriv.Arrivee.Trim() == "")
+                        {
+                            lblError.Content = "L'arrivée n'est pas encore sur le serveur PELVONIA !";
+                        }
+                        else
+                        { RecArriveLocal(); }
+                    }
                 }
-                else
+                catch (Exception ex)
                 {
-                    m_arriv = await DataService.GetArrivAsync(l_IDCourse);
-                    // A blank result means the server has not published it yet.
-                    if (m_arriv.Arrivee.Trim() == "")
-                    {
-                        lblError.Content = "L'arrivée n'est pas encore sur le serveur PELVONIA !";
-                    }
-                    else
-                    { RecArriveLocal(); }
+                    // The server could not be reached or answered with an error; the saves catch
+                    // their own.
+                    lblError.Content = ex.Message.Contains("404") ? "Erreur 404, le serveur PELVONIA est en panne..." : "Problème de connexion, vérifiez votre accès Internet...";
                 }
             }
             else
