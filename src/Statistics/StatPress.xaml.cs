@@ -286,6 +286,10 @@ namespace EVVOTIX.Statistics
                 case Jeu.QUINTE:
                     totFound = myListNBR.Count(p => p == 5);
                     break;
+
+                case Jeu.AUTRES:
+                    totFound = myListNBR.Count(p => p == 3);
+                    break;
             }
             this.tabTouche[p_pronostiqueur - 1] = totFound;
 
