@@ -141,10 +141,11 @@ namespace EVVOTIX.Statistics
             int[,] qui = new int[17, 6];
             int nb;
 
-            byte[] gcit_accoso = new byte[20];
-            byte[] gcit_c = new byte[20];
-            byte[] gcit_dd = new byte[20];
-            byte[] gcit_Z = new byte[20];
+            // Slot 0 stays unused and all 21 ticket slots may fall in one group.
+            byte[] gcit_accoso = new byte[22];
+            byte[] gcit_c = new byte[22];
+            byte[] gcit_dd = new byte[22];
+            byte[] gcit_Z = new byte[22];
 
             byte b_accoso;
             byte b_c;
@@ -292,10 +293,11 @@ namespace EVVOTIX.Statistics
             int[,] qui = new int[17, 6];
             int nb;
 
-            byte[] gcit_accoso = new byte[20];
-            byte[] gcit_c = new byte[20];
-            byte[] gcit_dd = new byte[20];
-            byte[] gcit_Z = new byte[20];
+            // Slot 0 stays unused and all 21 ticket slots may fall in one group.
+            byte[] gcit_accoso = new byte[22];
+            byte[] gcit_c = new byte[22];
+            byte[] gcit_dd = new byte[22];
+            byte[] gcit_Z = new byte[22];
 
             byte b_accoso;
             byte b_c;
