@@ -575,7 +575,11 @@ namespace EVVOTIX.Statistics
                 m_jeu = Jeu.QUINTE;
             }
 
-            GoStat(lstMois.SelectedIndex + 1, System.Convert.ToInt32(lstYear.SelectedValue.ToString()));
+            // lblMois visibility is the month/year mode flag, as in VisuStat_Click.
+            if (lblMois.Visibility == Visibility.Visible)
+                GoStat(lstMois.SelectedIndex + 1, System.Convert.ToInt32(lstYear.SelectedValue.ToString()));
+            else
+                GoStatYear();
         }
 
         /// <summary>

@@ -514,14 +514,17 @@ namespace EVVOTIX.Statistics
         private void Stat_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             string getselect;
-            // Tag holds T, Q or K from the radio buttons. Choosing a game recomputes the monthly
-            // statistic at once.
+            // Tag holds T, Q or K from the radio buttons. Choosing a game recomputes the statistic
+            // of the period shown at once.
             getselect = ((RadioButton)sender).Tag.ToString();
             if (getselect == "T") m_jeu = Jeu.TIERCE;
             if (getselect == "Q") m_jeu = Jeu.QUARTE;
             if (getselect == "K") m_jeu = Jeu.QUINTE;
             if (getselect == "A") m_jeu = Jeu.AUTRES;
-            GoStatGrouper(lstMois.SelectedIndex + 1, Convert.ToInt32(lstYear.SelectedValue.ToString()));
+            if (lblMois.Visibility == System.Windows.Visibility.Visible)
+                GoStatGrouper(lstMois.SelectedIndex + 1, Convert.ToInt32(lstYear.SelectedValue.ToString()));
+            else
+                GoStatGrouperYear(Convert.ToInt32(lstYear.SelectedValue.ToString()));
         }
 
         private void VisuStat_Click(object sender, MouseButtonEventArgs e)
