@@ -949,7 +949,7 @@ namespace EVVOTIX.UI
             random = new Random();
             // With an empty middle pool, random.Next(0, 0) returns 0 and the loop below does not
             // run.
-            index = random.Next(0, Math.Max(0, m_partant - (9 + listout2.Count)));
+            index = random.Next(0, partat.Length);
             #region lot 4
             // Draws every horse of the middle pool once, in random order, from the first free
             // flash slot on, and stops at 8 in total. For example, 2 favourites and 1 long shot
