@@ -149,8 +149,8 @@ namespace EVVOTIX.UI
 
         /// <summary>
         /// Counts the unfilled visible boxes in one zone and its rank boxes that are not a number
-        /// within the limit for the current bet. pro1 to pro4, txtVision and txtVisionEt are dereferenced, so they
-        /// must be non-null. Hidden boxes never count, whatever their text.
+        /// within the limit for the current bet. pro1 to pro4, txtVision and txtVisionEt are
+        /// dereferenced, so they must be non-null. Hidden boxes never count, whatever their text.
         /// </summary>
         private byte VerifBadZone(TextBox pro1, TextBox pro2, TextBox pro3, TextBox pro4, TextBox pro5, TextBox pro6, TextBox pro7, TextBox pro8, TextBox txtVision,
             TextBox txtVisionEt)
